@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using DG.Tweening;
 using MVC.entrance.gate;
 
 /// <summary>
@@ -144,5 +143,6 @@ public class MiniGameItem : MonoBehaviour {
 	}
 	private void OpenWeb(string _url)
 	{
+		Application.OpenURL(_url);
 	}
 }

@@ -19,7 +19,7 @@ public class NativeManager : Singleton<NativeManager>
 
     public void showSMSComposer(string[] recipients, string body)
     {
-        
+        UM_ShareUtility.SendSMS(body, recipients);
     }
 
     public void showMailComposer(string toAddress, string subject, string body)

@@ -4,13 +4,8 @@ using UnityEngine.UI;
 using MVC.interfaces;
 using MVC.entrance.gate;
 using Sfs2X.Requests;
-using MVC.entrance.bootstrap;
-using MVC.entrance.bootstrap.cmd;
 using Sfs2X.Util;
 using Sfs2X.Entities.Data;
-using Assets.Scripts.MiniGame.GameType;
-using Assets.Scripts.UI;
-using Assets.Scripts.Common.Utils;
 
 /// <summary>
 /// The Tam Quoc slot reuses the TayDuKyView layout and flow, but replaces the manager, the mediator
