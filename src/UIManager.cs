@@ -20,6 +20,7 @@ public class UIManager : Obj_Singleton<UIManager>
 
     /// <summary>
     /// An open window is returned as it is; a closed one is shown again, or built from its layout.
+    /// Windows outlive scene loads, as their manager does, so a message shown before one stays.
     /// </summary>
     public GameObject openWindow(string name)
     {
@@ -33,6 +34,7 @@ public class UIManager : Obj_Singleton<UIManager>
                 return null;
             }
             windows[name] = window;
+            DontDestroyOnLoad(window);
         }
         window.SetActive(true);
         return window;
