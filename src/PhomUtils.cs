@@ -81,6 +81,7 @@ public class PhomUtils {
 				if(mine[j].cardId == other[i].cardId){
 					mine[j].gameObj.GetComponent<CardPhomTexture>().SwapPosOtherObject(mine[i].gameObj);
 					mine[j].gameObj.transform.SetSiblingIndex (99);
+					(mine[i], mine[j]) = (mine[j], mine[i]);
 					break;
 				}
 			}
@@ -91,10 +92,8 @@ public class PhomUtils {
 		for(int i=0; i < mine.Count; i++){
 			mine[i].gameObj.transform.SetSiblingIndex (99);
 			mine[i].gameObj.GetComponent<CardPhomTexture>().isActive = false;
-			// Centres the row on toPosition. mine.Count / 2 is integer division, so with 3 cards
-			// the offsets are -0.5, 0.5 and 1.5 times KHOANG_CACH_X4, while 4 cards give -1.5 to
-			// 1.5.
-			iTween.MoveTo(mine[i].gameObj, iTween.Hash("x", toPosition.x + GamePlayPhomView.KHOANG_CACH_X4 * (i + 0.5 - mine.Count / 2), "y", toPosition.y, "islocal", true, "time", TIME_MOVE_CARD, "oncomplete", "OnCompleteMove", "oncompleteparams", true));
+			// Centres the row on toPosition.
+			iTween.MoveTo(mine[i].gameObj, iTween.Hash("x", toPosition.x + GamePlayPhomView.KHOANG_CACH_X4 * (i + 0.5 - mine.Count / 2f), "y", toPosition.y, "islocal", true, "time", TIME_MOVE_CARD, "oncomplete", "OnCompleteMove", "oncompleteparams", true));
 		}
 	}
 
@@ -243,7 +242,6 @@ public class PhomUtils {
 				if(Check2CardIsDoi(other[j], tmp[k])){
 					tmp.Insert(k + 1, other[j]);
 					tmp.RemoveAt(checkSub + j + 1);
-					j--;
 					checkSub++;
 					break;
 				}
@@ -508,7 +506,7 @@ public class PhomUtils {
 			return list;
 		}
 		for(int i=list.Count-2;i>0;i--){
-			if(Check2CardIsSanh(list[i],list[i-1])){
+			if(Check2CardIsSanh(list[i-1],list[i])){
 				return list.GetRange(i+1,list.Count-i-1);
 			}
 		}
@@ -609,7 +607,7 @@ public class PhomUtils {
 	public static void InsertListAtIndex(ref List<ICard> list, List<ICard> other, int index){
 		list.InsertRange (index, other);
 		for(int i = 0; i < other.Count; i++){
-			for (int j = list.Count - other.Count - 1; j >= 0; j++) {
+			for (int j = list.Count - other.Count - 1; j >= 0; j--) {
 				if (other [i].cardId == list [j].cardId) {
 					list.RemoveAt (j);
 					break;

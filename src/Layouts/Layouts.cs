@@ -66,12 +66,14 @@ public partial class Layouts
     }
 
     /// <summary>
-    /// An inactive row template with count texts and the shade that alternate rows hide.
+    /// A row template with count texts and the shade that alternate rows hide. Like a prefab it is
+    /// active, so its copies are, but it sits in a hidden holder.
     /// </summary>
     static BXHItem Row(GameObject parent, int count)
     {
-        BXHItem row = Node<BXHItem>("Row", parent);
-        row.gameObject.SetActive(false);
+        GameObject templates = Node("templates", parent);
+        templates.SetActive(false);
+        BXHItem row = Node<BXHItem>("Row", templates);
         row.bg_transparent = Node("bg_transparent", row.gameObject);
         row.lstText = new Text[count];
         for (int i = 0; i < count; i++)
