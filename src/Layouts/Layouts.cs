@@ -18,12 +18,12 @@ public partial class Layouts
         { "ui_MiniGame_TaiXiu", TaiXiuWindow },
         { "ui_history_taixiu", TaiXiuHistory },
         { "ui_MiniGame_MiniPoker", MiniPokerWindow },
-        { "ui_history_minipoker", MiniPokerHistory },
-        { "ui_top_minipoker", MiniPokerTop },
+        { "ui_history_minipoker", () => HistoryPopup<LSMiniPokerView>("ui_history_minipoker") },
+        { "ui_top_minipoker", () => TopPopup<BXHMiniPokerView>("ui_top_minipoker") },
         { "ui_MiniGame_TayDuKy", TayDuKyWindow },
         { "ui_MiniGame_TamQuoc", TamQuocWindow },
-        { "ui_top_slot", SlotTop },
-        { "ui_history_slot", SlotHistory },
+        { "ui_top_slot", () => TopPopup<BXHSlotView>("ui_top_slot") },
+        { "ui_history_slot", () => HistoryPopup<LSSlotView>("ui_history_slot") },
         { "ui_MiniGame_VongQuay", VongQuayWindow },
     };
 

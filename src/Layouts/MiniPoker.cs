@@ -76,29 +76,4 @@ public partial class Layouts
         view.objHelp.SetActive(false);
         return root;
     }
-
-    static GameObject MiniPokerHistory()
-    {
-        GameObject root = Window("ui_history_minipoker");
-        LSMiniPokerView view = root.AddComponent<LSMiniPokerView>();
-        view.Content = Node("Content", root);
-        view.content = Node("content", view.Content);
-        view.itemPrefab = Row(view.Content, 5).gameObject;
-        view.page = Node("page", view.Content);
-        view.btnPage = PageButton(view.page, btn => view.Show(btn)).gameObject;
-        view.btnClose = ButtonNode("btnClose", view.Content, "X");
-        return root;
-    }
-
-    static GameObject MiniPokerTop()
-    {
-        GameObject root = Window("ui_top_minipoker");
-        BXHMiniPokerView view = root.AddComponent<BXHMiniPokerView>();
-        view.Content = Node("Content", root);
-        view.grid = Node("grid", view.Content);
-        view.itemPref = Row(view.Content, 5).gameObject;
-        view.btnClose = ButtonNode("btnClose", view.Content, "X");
-        return root;
-    }
-
 }

@@ -121,12 +121,12 @@ public partial class Layouts
     }
 
     /// <summary>
-    /// The top list: its grid and the inactive row template with 5 texts.
+    /// A top list (ui_top_slot, ui_top_minipoker): its grid and the row template with 5 texts.
     /// </summary>
-    static GameObject SlotTop()
+    static GameObject TopPopup<T>(string name) where T : BXHSlotView
     {
-        GameObject root = Window("ui_top_slot");
-        BXHSlotView view = root.AddComponent<BXHSlotView>();
+        GameObject root = Window(name);
+        T view = root.AddComponent<T>();
         view.Content = Node("Content", root);
         view.grid = Node("grid", view.Content);
         view.itemPref = Row(view.Content, 5).gameObject;
@@ -135,12 +135,13 @@ public partial class Layouts
     }
 
     /// <summary>
-    /// The history list: its rows, its page buttons and their inactive templates.
+    /// A history list (ui_history_slot, ui_history_minipoker): its rows, its page buttons and
+    /// their templates.
     /// </summary>
-    static GameObject SlotHistory()
+    static GameObject HistoryPopup<T>(string name) where T : LSSlotView
     {
-        GameObject root = Window("ui_history_slot");
-        LSSlotView view = root.AddComponent<LSSlotView>();
+        GameObject root = Window(name);
+        T view = root.AddComponent<T>();
         view.Content = Node("Content", root);
         view.content = Node("content", view.Content);
         view.page = Node("page", view.Content);
@@ -149,5 +150,4 @@ public partial class Layouts
         view.btnClose = ButtonNode("btnClose", view.Content, "X");
         return root;
     }
-
 }
