@@ -250,22 +250,6 @@ namespace Sfs2X.Requests
         public ISFSObject Parameters { get; }
         public Room Room { get; }
     }
-
-    public class LoginRequest : IRequest
-    {
-        public LoginRequest(string userName, string password, string zoneName, ISFSObject parameters = null)
-        { UserName = userName; Password = password; ZoneName = zoneName; Parameters = parameters; }
-        public string UserName { get; }
-        public string Password { get; }
-        public string ZoneName { get; }
-        public ISFSObject Parameters { get; }
-    }
-
-    public class JoinRoomRequest : IRequest
-    {
-        public JoinRoomRequest(int id) { Id = id; }
-        public int Id { get; }
-    }
 }
 
 namespace Sfs2X

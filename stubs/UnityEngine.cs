@@ -81,10 +81,8 @@ namespace UnityEngine
         public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
         public Color(float r, float g, float b) : this(r, g, b, 1f) { }
         public static Color white => new Color(1, 1, 1, 1);
-        public static Color black => new Color(0, 0, 0, 1);
         public static Color red => new Color(1, 0, 0, 1);
         public static Color yellow => new Color(1, 0.92f, 0.016f, 1);
-        public static Color clear => new Color(0, 0, 0, 0);
         public static bool operator ==(Color x, Color y)
         { float dr = x.r - y.r, dg = x.g - y.g, db = x.b - y.b, da = x.a - y.a; return dr * dr + dg * dg + db * db + da * da < 1e-10f; }
         public static bool operator !=(Color x, Color y) => !(x == y);
@@ -931,7 +929,6 @@ namespace UnityEngine
         public static string persistentDataPath { get; set; }
         public static string loadedLevelName { get; private set; }
         public static readonly List<string> openedURLs = new List<string>();
-        public static bool isPlaying => true;
 
         static Application() { ResetDefaults(); }
 
