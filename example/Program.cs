@@ -28,10 +28,11 @@ public static class Program
         {
             // What the login would leave: the user and the hall's mini games.
             game.userInfo = new UserInfo { username = "player", accessToken = "token", money = 1000000, xu = 500000 };
-            game.lstOpenGameID.AddRange(new[] { 7, 8, 9, 24 });
+            game.lstOpenGameID.AddRange(new[] { 7, 8, 9, 24, 25 });
             game.lstMiniGame.Add(new HallRoomModel { gameId = 7, name = "Tài Xỉu", isDaemonRoom = true, webview_url = "" });
             game.lstMiniGame.Add(new HallRoomModel { gameId = 8, name = "Mini Poker", webview_url = "" });
             game.lstMiniGame.Add(new HallRoomModel { gameId = 24, name = "Tây Du Ký", webview_url = "" });
+            game.lstMiniGame.Add(new HallRoomModel { gameId = 25, name = "Tam Quốc", webview_url = "" });
             game.lstMiniGame.Add(new HallRoomModel { gameId = 9, name = "Vòng Quay", webview_url = "" });
             game.LoadLevel(ESceneName.Hall);
             Layouts.MiniGameMenu().SetActive(true);
@@ -59,18 +60,22 @@ public static class Program
 
             web.Answer(ServerWeb.URL_GET_GAME_JAR, "{\"status\":\"1\",\"data\":{" + string.Join(",", new[] { "100", "1000", "10000", "100000" }
                 .Select(bet => "\"" + bet + "\":{\"currencies\":{\"IP\":" + bet + "0,\"XU\":" + bet + "}}")) + "}}");
-            Click(24);
-            TayDuKyView slot = Find<TayDuKyView>();
-            slot.btnHuy.onClick.Invoke();
-            slot.btnPlay.onClick.Invoke();
-            Show(UIManager.MESSAGE_WINDOW);
-            slot.btnChonTatCa.onClick.Invoke();
-            slot.btnPlay.onClick.Invoke();
-            Step(4f);
-            Show("ui_MiniGame_TayDuKy");
-            slot.btnLichSu.onClick.Invoke();
-            Step(0.1f);
-            Show("ui_history_slot");
+            foreach (int slotGame in new[] { 24, 25 })
+            {
+                Click(slotGame);
+                TayDuKyView slot = GameObject.Find(slotGame == 24 ? "ui_MiniGame_TayDuKy" : "ui_MiniGame_TamQuoc").GetComponent<TayDuKyView>();
+                slot.btnHuy.onClick.Invoke();
+                slot.btnPlay.onClick.Invoke();
+                Show(UIManager.MESSAGE_WINDOW);
+                slot.btnChonTatCa.onClick.Invoke();
+                slot.btnPlay.onClick.Invoke();
+                Step(4f);
+                Show(slot.uiName);
+                slot.btnLichSu.onClick.Invoke();
+                Step(0.1f);
+                Show("ui_history_slot");
+                Find<LSSlotView>().btnClose.onClick.Invoke();
+            }
 
             Click(9);
             Find<VongQuayView>().btnQuay.onClick.Invoke();
@@ -134,6 +139,7 @@ public static class Program
                 SfsServer.ExtensionResponse(cmd, Data("command", (byte)20, "cards", new byte[] { 40, 41, 2, 15, 32 }, "potWin", (byte)1));
                 break;
             case "TayDuKy20":
+            case "TamQuoc20":
                 if (request.GetByte("action") != (byte)SlotStatus.START_SHOW_ICON_RESULT)
                 {
                     break;
