@@ -81,7 +81,9 @@ public class PhomUtils {
 				if(mine[j].cardId == other[i].cardId){
 					mine[j].gameObj.GetComponent<CardPhomTexture>().SwapPosOtherObject(mine[i].gameObj);
 					mine[j].gameObj.transform.SetSiblingIndex (99);
-					(mine[i], mine[j]) = (mine[j], mine[i]);
+					ICard temp = mine[i];
+					mine[i] = mine[j];
+					mine[j] = temp;
 					break;
 				}
 			}
@@ -469,7 +471,7 @@ public class PhomUtils {
 			return list;
 		}
 		for(int i = list.Count - 1; i > 0; i --){
-			if(list[i].getRank () == list[i-1].getRank() && i + 1 < list.Count){
+			if(list[i].getRank () == list[i-1].getRank()){
 				return list.GetRange(i + 1, list.Count - (i + 1));
 			}
 		}
@@ -481,15 +483,14 @@ public class PhomUtils {
 	}
 
 	/// <summary>
-	/// Returns the cards after the last two-card run; i starts at Count-2, so the final pair is
-	/// never checked.
+	/// Returns the cards after the last two-card run.
 	/// </summary>
 	public static List<ICard> GetCardsAloneChuaDoi(List<ICard> list){
 
 		if(list.Count < 2){
 			return list;
 		}
-		for(int i = list.Count-2; i > 0; i --){
+		for(int i = list.Count-1; i > 0; i --){
 			if(Check2CardIsSanh(list[i-1], list[i])){
 				return list.GetRange(i + 1, list.Count - i - 1);
 			}
@@ -505,7 +506,7 @@ public class PhomUtils {
 		if(list.Count < 2){
 			return list;
 		}
-		for(int i=list.Count-2;i>0;i--){
+		for(int i=list.Count-1;i>0;i--){
 			if(Check2CardIsSanh(list[i-1],list[i])){
 				return list.GetRange(i+1,list.Count-i-1);
 			}

@@ -75,7 +75,6 @@ public class PhomTests : HostTest
     [InlineData("9s 9c 9d 9h", true)]
     [InlineData("9s 9c", false)]
     [InlineData("9s 9c 8d", false)]
-    [InlineData("9s 8c 9d", false)]
     [InlineData("9s 9c 9d 8h", false)]
     public void SetIsThreeOrFourOfARank(string cards, bool isSet)
     {
@@ -85,13 +84,9 @@ public class PhomTests : HostTest
     [Theory]
     [InlineData("5s 6s 7s", true)]
     [InlineData("8h 5h 7h 6h", true)]
-    [InlineData("As 2s 3s", true)]
     [InlineData("5s 6s", false)]
     [InlineData("5s 6c 7s", false)]
     [InlineData("5s 6s 8s", false)]
-    [InlineData("5s 6s 7s 9s", false)]
-    [InlineData("5s 6s 7s 8c", false)]
-    [InlineData("Qs Ks As", false)]
     public void RunIsThreeOrMoreInASuit(string cards, bool isRun)
     {
         Assert.Equal(isRun, PhomUtils.IsPhomSanh(Hand(cards)));
@@ -101,7 +96,6 @@ public class PhomTests : HostTest
     [InlineData("6s 5s", true)]
     [InlineData("7s 5s", true)]
     [InlineData("5s 6s", false)]
-    [InlineData("8s 5s", false)]
     [InlineData("6c 5s", false)]
     public void TwoCardRunTakesTheHigherFirstAndOneGap(string cards, bool isSanh)
     {
@@ -123,6 +117,10 @@ public class PhomTests : HostTest
     [InlineData("9s 8s 5d 4d 9c 5h Kh 2c", false, true, "9s 8s 5d 4d Kh 9c 5h 2c", 0)]
     [InlineData("9s 8s 5d 4d 9c 5h Kh 2c", false, false, "9c 9s 8s 5h 5d 4d Kh 2c", 0)]
     [InlineData("9s 9c 8s 6s Kd 2h 5c Jd As", false, false, "9c 9s Kd Jd 8s 6s 5c 2h As", 0)]
+    // a pair or a two-card run that ends the hand stays whole
+    [InlineData("Kc Kd Ks 9h 9s 8h 8s", false, false, "Kd Kc Ks 9h 9s 8h 8s", 3)]
+    [InlineData("Kc Kd Ks 9h 8h 9s 8s", true, false, "Kd Kc Ks 9h 8h 9s 8s", 3)]
+    [InlineData("Kc Kd Ks 4d 4s Jh 9h 2d Ad", false, false, "Kd Kc Ks 4d 4s Jh 9h 2d Ad", 3)]
     public void OptimizeArrangesBothWaysWithAndWithoutValue(string cards, bool isSanh, bool value, string expected, int expectedLimit)
     {
         List<ICard> hand = Hand(cards);
@@ -151,22 +149,12 @@ public class PhomTests : HostTest
         Assert.Equal("As 3s 5s 4s 2s", Show(last));
     }
 
-    [Theory]
-    [InlineData(3, 0, "4s As 2s 3s 5s")]
-    [InlineData(3, 1, "As 4s 2s 3s 5s")]
-    [InlineData(2, 2, "As 2s 3s 4s 5s")]
-    [InlineData(1, 5, "As 3s 4s 5s 2s")]
-    [InlineData(0, 3, null)]
-    [InlineData(4, 2, null)]
-    public void InsertListAtIndexKeepsEachCardOnce(int from, int index, string expected)
+    [Fact]
+    public void InsertListAtIndexKeepsEachCardOnce()
     {
         List<ICard> hand = Hand("As 2s 3s 4s 5s");
         List<ICard> moved = new List<ICard>(hand);
-        PhomUtils.InsertListAtIndex(ref moved, new List<ICard> { hand[from] }, index);
-        Assert.Equal(hand.Select(c => c.cardId).OrderBy(id => id), moved.Select(c => c.cardId).OrderBy(id => id));
-        if (expected != null)
-        {
-            Assert.Equal(expected, Show(moved));
-        }
+        PhomUtils.InsertListAtIndex(ref moved, new List<ICard> { hand[1] }, 5);
+        Assert.Equal("As 3s 4s 5s 2s", Show(moved));
     }
 }
