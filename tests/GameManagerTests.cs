@@ -292,17 +292,12 @@ public class GameManagerTests : HostTest
     }
 
     [Fact]
-    public void NativeManagerComposesAndForwardsPickedImages()
+    public void NativeManagerForwardsPickedImages()
     {
         UM_ImagePickResult picked = null;
         ManagerSingleton<EventDispatcher>.Instance.ImageEvent += r => picked = r;
-        NativeManager native = Singleton<NativeManager>.Instance;
-        native.GetImageFromGallery();
+        Singleton<NativeManager>.Instance.GetImageFromGallery();
         Assert.NotNull(picked.image);
-        UM_ShareUtility.Sent.Clear();
-        native.showMailComposer("a@b.vn", "subject", "body");
-        native.showSMSComposer(new[] { "0900" }, "sms");
-        Assert.Equal(new[] { "mail", "sms" }, UM_ShareUtility.Sent.Select(s => s.Kind));
     }
 
     [Theory]

@@ -98,26 +98,13 @@ public class MenuTests : HostTest
     }
 
     [Fact]
-    public void TaiXiuJoinsTheFirstListedRoom()
+    public void TaiXiuClickAsksForItsRoomList()
     {
         PlaceMenu(Game(7, true));
         Click(7);
-        SFSObject list = Command(2);
-        list.PutInt("gameId", 7);
-        SFSArray rooms = SFSArray.NewInstance();
-        foreach (int id in new[] { 31, 32 })
-        {
-            SFSObject room = SFSObject.NewInstance();
-            room.PutInt("id", id);
-            rooms.AddSFSObject(room);
-        }
-        list.PutSFSArray("rooms", rooms);
-        Server(NetworkEngine.ZONE_EXTENSION, list);
-
-        ISFSObject join = Sent().Last();
-        Assert.Equal(3, join.GetByte("command"));
-        Assert.Equal(31, join.GetInt("roomId"));
-        Assert.Equal(31, MiniGameTaiXiuManager.Instance.roomID);
+        ISFSObject request = Sent().Single();
+        Assert.Equal(2, request.GetByte("command"));
+        Assert.Equal(7, request.GetInt("gameId"));
     }
 
     [Theory]

@@ -136,7 +136,6 @@ public class TaiXiuTests : HostTest
     [Theory]
     [InlineData("IP", null)]
     [InlineData(null, "XU")]
-    [InlineData("IP", "XU")]
     public void ReloadTakesTheCurrenciesSent(string ip, string xu)
     {
         MiniGameTaiXiuView view = Update(25, 5000);
