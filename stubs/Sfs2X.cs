@@ -272,7 +272,12 @@ namespace Sfs2X
             lock (Pending) Pending.Enqueue(new SFSEvent(SFSEvent.CONNECTION, new Hashtable { { "success", true } }));
         }
 
-        public void Disconnect() { IsConnected = false; }
+        // A client's own disconnect is reported as a connection lost for the reason "manual".
+        public void Disconnect()
+        {
+            if (IsConnected) lock (Pending) Pending.Enqueue(new SFSEvent(SFSEvent.CONNECTION_LOST, new Hashtable { { "reason", "manual" } }));
+            IsConnected = false;
+        }
 
         public void Send(IRequest request)
         {

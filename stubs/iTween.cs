@@ -60,7 +60,7 @@ public class iTween
         Add(t);
     }
 
-    // Adds the given degrees to the local Euler angles over the time.
+    // Turns the given number of full turns about each axis over the time.
     public static void RotateBy(GameObject target, Hashtable args) => Add(Make(target, args, Kind.Rotate));
 
     static Tween Make(GameObject go, Hashtable raw, Kind kind)
@@ -107,7 +107,7 @@ public class iTween
 
     static Vector3 Apply(Vector3 v, Tween t)
         => t.kind == Kind.Rotate
-            ? new Vector3(v.x + (t.x ?? 0), v.y + (t.y ?? 0), v.z + (t.z ?? 0))
+            ? new Vector3(v.x + (t.x ?? 0) * 360f, v.y + (t.y ?? 0) * 360f, v.z + (t.z ?? 0) * 360f)
             : new Vector3(t.x ?? v.x, t.y ?? v.y, t.z ?? v.z);
 
     static void Step(float dt)

@@ -113,6 +113,21 @@ public class GameManagerTests : HostTest
     }
 
     [Fact]
+    public void OwnDisconnectTellsTheListenersAndClosesTheWifiWindow()
+    {
+        game.LoadLevel(ESceneName.Hall);
+        Deliver(new SFSEvent(SFSEvent.CONNECTION_RETRY));
+        bool told = false;
+        Action listener = () => told = true;
+        ManagerSingleton<EventDispatcher>.Instance.DisconnectEvent += listener;
+        game.LoadLevel(ESceneName.Login);
+        Host.Advance(0.05f);
+        ManagerSingleton<EventDispatcher>.Instance.DisconnectEvent -= listener;
+        Assert.True(told);
+        Assert.False(UIManager.Instance.isWindowOpen("ui_wifi"));
+    }
+
+    [Fact]
     public void RetryShowsTheWifiWindowUntilResumed()
     {
         Deliver(new SFSEvent(SFSEvent.CONNECTION_RETRY));
@@ -275,20 +290,22 @@ public class GameManagerTests : HostTest
     [Fact]
     public void NativeAndSdkCallbacksReachGameManager()
     {
+        Host.Reset();
         AndroidNative.batteryLevel = "37";
         AndroidNative.carrier = "Viettel";
         AndroidNative.simulator = "1";
         bool simulator = false;
         ManagerSingleton<EventDispatcher>.Instance.SimulatorEvent += s => simulator = s;
-        game.GetBatteryLevel();
-        game.Init();
-        Assert.Equal(37, game.battaryLevel);
-        Assert.Equal("Viettel", game.carrerName);
+        GameManager fresh = Singleton<GameManager>.Instance;
+        fresh.Init();
+        Host.Advance(0.05f);
+        Assert.Equal(37, fresh.battaryLevel);
+        Assert.Equal("Viettel", fresh.carrerName);
         Assert.True(simulator);
 
         UM_NotificationController.pushId = "push-1";
         UM_NotificationController.Instance.RetrieveDevicePushId();
-        Assert.Equal("push-1", game.deviceToken);
+        Assert.Equal("push-1", fresh.deviceToken);
     }
 
     [Fact]
