@@ -32,6 +32,11 @@ public class ButtonTienCuoc : MonoBehaviour
         MiniPokerView poker = GetComponentInParent<MiniPokerView>();
         if (poker != null)
         {
+            if (poker.dangQuay)
+            {
+                UIManager.Instance.ShowMessage("Không thể thay đổi khi đang quay!");
+                return;
+            }
             foreach (ButtonTienCuoc btn in poker.lstBtnTienCuoc)
             {
                 btn.imgChon.gameObject.SetActive(btn == this);

@@ -40,5 +40,6 @@ public class CuaDatInfor : MonoBehaviour
             c.a = 0.25f;
             imgBg.color = c;
         }
+        GetComponentInParent<TayDuKyView>().ShowNumberCuaDat();
     }
 }

@@ -189,7 +189,7 @@ public class MiniGameTaiXiuView : PopupBase
         for (long i = time; i >= 0; i--)
         {
             txtTime.text = i + string.Empty;
-            Gate.instance.sendNotification(GameNotify.SHOW_TIME_TAIXIU, i + string.Empty);
+            Gate.instance.sendNotification(GameNotify.SHOW_TIME_TAIXIU, i.ToString("00"));
             yield return new WaitForSeconds(1f);
         }
     }

@@ -127,7 +127,7 @@ public class TamQuocView : TayDuKyView
                 NetworkEngine.SendMessage(new LeaveRoomRequest(GamePlayBase<TamQuocManager>.Instance.room));
                 GamePlayBase<TamQuocManager>.Instance.room = null;
             }
-            base.OnClose();
+            UIManager.Instance.closeWindow(uiName, true);
         }
     }
 }

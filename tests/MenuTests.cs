@@ -247,6 +247,23 @@ public class MenuTests : HostTest
     }
 
     [Fact]
+    public void MiniPokerWindowIsDraggedAndBroughtToTheFront()
+    {
+        Canvas dice = UIManager.Instance.openWindow("ui_MiniGame_TaiXiu").GetComponent<Canvas>();
+        MiniPokerView poker = UIManager.Instance.openWindow("ui_MiniGame_MiniPoker").GetComponent<MiniPokerView>();
+        Host.Advance(0.05f);
+        dice.GetComponentInChildren<DragDrop>().OnPointerDown(new PointerEventData());
+
+        DragDrop drag = poker.Content.GetComponent<DragDrop>();
+        drag.OnPointerDown(new PointerEventData());
+        Assert.Same(poker.can, game.curCanvas);
+        Assert.Equal(new[] { DragDrop.back, DragDrop.front }, new[] { poker.can.sortingOrder, dice.sortingOrder });
+        drag.OnDrag(new PointerEventData { position = new Vector2(100, 50) });
+        drag.OnDrag(new PointerEventData { position = new Vector2(130, 70) });
+        Assert.Equal(new Vector3(30, 20, 0), poker.Content.transform.localPosition);
+    }
+
+    [Fact]
     public void PressHandlerFiresOnPointerDown()
     {
         PressHandler press = new GameObject("btn").AddComponent<PressHandler>();

@@ -119,6 +119,17 @@ public class MiniPokerTests : HostTest
         Assert.Equal("1.000.000", view.txtMyMoney.text);
     }
 
+    [Fact]
+    public void BetIsRefusedWhileTheReelsTurn()
+    {
+        MiniPokerView view = Open();
+        view.lstBtnTienCuoc[1].GetComponent<Button>().onClick.Invoke();
+        Deal(0, 1, 2, 3, 4, 5);
+        view.lstBtnTienCuoc[0].GetComponent<Button>().onClick.Invoke();
+        Assert.Equal("Không thể thay đổi khi đang quay!", MessageShown());
+        Assert.Equal(1, view.currentTienCuoc);
+    }
+
     [Theory]
     [InlineData("IP", 100, true, "6.000")]
     [InlineData("IP", 500, false, "5.000")]

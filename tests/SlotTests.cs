@@ -152,6 +152,15 @@ public class SlotTests : HostTest
         Assert.Single(Sent("TayDuKy", 5));
     }
 
+    [Fact]
+    public void ClosingTamQuocLeavesOnlyItsOwnRoom()
+    {
+        Open();
+        Open("TamQuoc", "25").btnClose.onClick.Invoke();
+        Assert.NotNull(TayDuKyManager.Instance.room);
+        Assert.Equal("25", SfsServer.Received.OfType<LeaveRoomRequest>().Single().Room.GroupId);
+    }
+
     [Theory]
     [InlineData(true, 2)]
     [InlineData(false, 1)]

@@ -14,6 +14,7 @@ public partial class Layouts
         MiniPokerView view = root.AddComponent<MiniPokerView>();
         view.can = root.AddComponent<Canvas>();
         view.Content = Node("Content", root);
+        view.Content.AddComponent<DragDrop>().can = view.can;
         view.objBg = Node<Image>("objBg", view.Content).gameObject;
         GameObject table = view.objBanChoi = Node("objBanChoi", view.Content);
 

@@ -38,6 +38,7 @@ public partial class Layouts
         view.CMD = cmd;
         view.can = root.AddComponent<Canvas>();
         view.Content = Node("Content", root);
+        view.Content.AddComponent<DragDrop>().can = view.can;
         view.objBanChoi = Node("objBanChoi", view.Content);
         view.aniDenNhapNhay = Node<Animation>("aniDenNhapNhay", view.objBanChoi);
 
@@ -102,6 +103,7 @@ public partial class Layouts
         view.imgLoaiTien = Node<Image>("imgLoaiTien", view.btnChuyenLoaiTien.gameObject);
         view.imgLoaiTien.gameObject.SetActive(false);
         view.txtLoaiTien = Node<Text>("txtLoaiTien", view.btnChuyenLoaiTien.gameObject);
+        view.txtLoaiTien.text = Singleton<GameManager>.Instance.stt.currentNameIP;
         view.btnLichSu = ButtonNode("btnLichSu", view.objBanChoi, "LỊCH SỬ");
         view.btnLichSu.onClick.AddListener(() => showHistory(view));
         view.btnXepHang = ButtonNode("btnXepHang", view.objBanChoi, "XẾP HẠNG");
