@@ -4,23 +4,18 @@ using UnityEngine;
 public class AppsFlyer
 {
     public static string conversionData = "{}";
-    public static string devKey, appId;
-    public static string validateObject, validateOk, validateFail;
-    public static string conversionObject, conversionOk, conversionFail;
-    public static int launches;
+    public static string conversionObject, conversionOk;
 
-    public static void setAppsFlyerKey(string key) { devKey = key; }
-    public static void setAppID(string id) { appId = id; }
+    public static void setAppsFlyerKey(string key) { }
+    public static void setAppID(string id) { }
 
-    public static void createValidateInAppListener(string obj, string ok, string fail)
-    { validateObject = obj; validateOk = ok; validateFail = fail; }
+    public static void createValidateInAppListener(string obj, string ok, string fail) { }
 
     public static void loadConversionData(string obj, string ok, string fail)
-    { conversionObject = obj; conversionOk = ok; conversionFail = fail; }
+    { conversionObject = obj; conversionOk = ok; }
 
     public static void trackAppLaunch()
     {
-        launches++;
         if (conversionObject != null) GameObject.Find(conversionObject)?.SendMessage(conversionOk, conversionData);
     }
 }

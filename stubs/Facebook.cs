@@ -3,9 +3,8 @@ namespace Facebook.Unity
 {
     public static class FB
     {
-        public static bool IsInitialized { get; private set; }
         public static bool IsLoggedIn { get; set; }
-        public static void Init() { IsInitialized = true; }
+        public static void Init() { }
         public static void LogOut() { IsLoggedIn = false; }
     }
 }

@@ -18,7 +18,6 @@ namespace Sfs2X.Core
         public BaseEvent(string type, IDictionary args) { Type = type; Params = args ?? new Hashtable(); }
         public string Type { get; }
         public IDictionary Params { get; set; }
-        public override string ToString() => Type;
     }
 
     public class SFSEvent : BaseEvent
@@ -49,15 +48,11 @@ namespace Sfs2X.Entities
         public string Name { get; set; }
         public string GroupId { get; set; }
         public int UserCount { get; set; }
-        public override string ToString() => $"[Room {Id} {Name} {GroupId}]";
     }
 
     public class User
     {
-        public User(int id, string name) { Id = id; Name = name; }
-        public int Id { get; }
         public string Name { get; }
-        public override string ToString() => $"[User {Id} {Name}]";
     }
 }
 
@@ -66,7 +61,6 @@ namespace Sfs2X.Util
     public class ByteArray
     {
         public ByteArray(byte[] bytes) { Bytes = bytes ?? new byte[0]; }
-        public ByteArray() : this(new byte[0]) { }
         public byte[] Bytes { get; set; }
         public int Length => Bytes.Length;
     }
@@ -77,47 +71,28 @@ namespace Sfs2X.Entities.Data
     public interface ISFSObject
     {
         bool ContainsKey(string key);
-        bool IsNull(string key);
-        int Size();
         string[] GetKeys();
         object GetData(string key);
-        void RemoveElement(string key);
         byte GetByte(string key); void PutByte(string key, byte v);
-        short GetShort(string key); void PutShort(string key, short v);
+        void PutShort(string key, short v);
         int GetInt(string key); void PutInt(string key, int v);
         long GetLong(string key); void PutLong(string key, long v);
-        float GetFloat(string key); void PutFloat(string key, float v);
-        double GetDouble(string key); void PutDouble(string key, double v);
-        bool GetBool(string key); void PutBool(string key, bool v);
+        void PutFloat(string key, float v);
+        void PutDouble(string key, double v);
+        void PutBool(string key, bool v);
         string GetUtfString(string key); void PutUtfString(string key, string v);
         ByteArray GetByteArray(string key); void PutByteArray(string key, ByteArray v);
-        ISFSObject GetSFSObject(string key); void PutSFSObject(string key, ISFSObject v);
-        ISFSArray GetSFSArray(string key); void PutSFSArray(string key, ISFSArray v);
-        int[] GetIntArray(string key); void PutIntArray(string key, int[] v);
-        long[] GetLongArray(string key); void PutLongArray(string key, long[] v);
-        string[] GetUtfStringArray(string key); void PutUtfStringArray(string key, string[] v);
-        bool[] GetBoolArray(string key); void PutBoolArray(string key, bool[] v);
+        void PutSFSObject(string key, ISFSObject v);
+        void PutSFSArray(string key, ISFSArray v);
+        void PutIntArray(string key, int[] v);
+        void PutLongArray(string key, long[] v);
+        void PutUtfStringArray(string key, string[] v);
     }
 
     public interface ISFSArray
     {
         int Size();
         object GetElementAt(int index);
-        void Add(object value);
-        void AddSFSObject(ISFSObject v);
-        void AddSFSArray(ISFSArray v);
-        void AddInt(int v);
-        void AddLong(long v);
-        void AddUtfString(string v);
-        void AddByte(byte v);
-        void AddBool(bool v);
-        ISFSObject GetSFSObject(int index);
-        ISFSArray GetSFSArray(int index);
-        int GetInt(int index);
-        long GetLong(int index);
-        string GetUtfString(int index);
-        byte GetByte(int index);
-        bool GetBool(int index);
     }
 
     internal static class SfsConv
@@ -125,15 +100,6 @@ namespace Sfs2X.Entities.Data
         static readonly CultureInfo Inv = CultureInfo.InvariantCulture;
         public static T Num<T>(object v) => v == null ? default : (T)Convert.ChangeType(v, typeof(T), Inv);
         public static string Str(object v) => v == null ? null : v as string ?? Convert.ToString(v, Inv);
-        public static T[] Arr<T>(object v)
-        {
-            if (v == null) return null;
-            if (v is T[] same) return same;
-            if (v is ByteArray ba) v = ba.Bytes;
-            if (v is ISFSArray sa) { var r = new T[sa.Size()]; for (int i = 0; i < r.Length; i++) r[i] = Num<T>(sa.GetElementAt(i)); return r; }
-            if (v is Array a) { var r = new T[a.Length]; for (int i = 0; i < r.Length; i++) r[i] = Num<T>(a.GetValue(i)); return r; }
-            throw new InvalidCastException($"cannot read {v.GetType().Name} as {typeof(T).Name}[]");
-        }
     }
 
     public class SFSObject : ISFSObject
@@ -147,33 +113,14 @@ namespace Sfs2X.Entities.Data
         object Get(string key) => key != null && data.TryGetValue(key, out var v) ? v : null;
 
         public bool ContainsKey(string key) => key != null && data.ContainsKey(key);
-        public bool IsNull(string key) => Get(key) == null;
-        public int Size() => keys.Count;
         public string[] GetKeys() => keys.ToArray();
         public object GetData(string key) => Get(key);
-        public void RemoveElement(string key) { if (key != null && data.Remove(key)) keys.Remove(key); }
 
         public byte GetByte(string key) => SfsConv.Num<byte>(Get(key));
-        public short GetShort(string key) => SfsConv.Num<short>(Get(key));
         public int GetInt(string key) => SfsConv.Num<int>(Get(key));
         public long GetLong(string key) => SfsConv.Num<long>(Get(key));
-        public float GetFloat(string key) => SfsConv.Num<float>(Get(key));
-        public double GetDouble(string key) => SfsConv.Num<double>(Get(key));
-        public bool GetBool(string key) => SfsConv.Num<bool>(Get(key));
         public string GetUtfString(string key) => SfsConv.Str(Get(key));
         public ByteArray GetByteArray(string key) { var v = Get(key); return v is byte[] b ? new ByteArray(b) : (ByteArray)v; }
-        public ISFSObject GetSFSObject(string key) => (ISFSObject)Get(key);
-        public ISFSArray GetSFSArray(string key) => (ISFSArray)Get(key);
-        public int[] GetIntArray(string key) => SfsConv.Arr<int>(Get(key));
-        public long[] GetLongArray(string key) => SfsConv.Arr<long>(Get(key));
-        public string[] GetUtfStringArray(string key)
-        {
-            var v = Get(key);
-            if (v == null || v is string[]) return (string[])v;
-            if (v is ISFSArray sa) { var r = new string[sa.Size()]; for (int i = 0; i < r.Length; i++) r[i] = SfsConv.Str(sa.GetElementAt(i)); return r; }
-            var a = (Array)v; var s = new string[a.Length]; for (int i = 0; i < s.Length; i++) s[i] = SfsConv.Str(a.GetValue(i)); return s;
-        }
-        public bool[] GetBoolArray(string key) => SfsConv.Arr<bool>(Get(key));
 
         public void PutByte(string key, byte v) => Put(key, v);
         public void PutShort(string key, short v) => Put(key, v);
@@ -189,22 +136,6 @@ namespace Sfs2X.Entities.Data
         public void PutIntArray(string key, int[] v) => Put(key, v);
         public void PutLongArray(string key, long[] v) => Put(key, v);
         public void PutUtfStringArray(string key, string[] v) => Put(key, v);
-        public void PutBoolArray(string key, bool[] v) => Put(key, v);
-
-        public override string ToString()
-        {
-            var parts = new List<string>();
-            foreach (var k in keys) parts.Add(k + ": " + Show(data[k]));
-            return "{" + string.Join(", ", parts) + "}";
-        }
-        internal static string Show(object v) => v switch
-        {
-            null => "null",
-            string s => "\"" + s + "\"",
-            ByteArray b => "bytes[" + b.Length + "]",
-            Array a => "[" + string.Join(", ", System.Linq.Enumerable.Select(System.Linq.Enumerable.Cast<object>(a), Show)) + "]",
-            _ => Convert.ToString(v, CultureInfo.InvariantCulture)
-        };
     }
 
     public class SFSArray : ISFSArray
@@ -214,22 +145,7 @@ namespace Sfs2X.Entities.Data
 
         public int Size() => items.Count;
         public object GetElementAt(int index) => items[index];
-        public void Add(object value) => items.Add(value);
         public void AddSFSObject(ISFSObject v) => items.Add(v);
-        public void AddSFSArray(ISFSArray v) => items.Add(v);
-        public void AddInt(int v) => items.Add(v);
-        public void AddLong(long v) => items.Add(v);
-        public void AddUtfString(string v) => items.Add(v);
-        public void AddByte(byte v) => items.Add(v);
-        public void AddBool(bool v) => items.Add(v);
-        public ISFSObject GetSFSObject(int index) => (ISFSObject)items[index];
-        public ISFSArray GetSFSArray(int index) => (ISFSArray)items[index];
-        public int GetInt(int index) => SfsConv.Num<int>(items[index]);
-        public long GetLong(int index) => SfsConv.Num<long>(items[index]);
-        public string GetUtfString(int index) => SfsConv.Str(items[index]);
-        public byte GetByte(int index) => SfsConv.Num<byte>(items[index]);
-        public bool GetBool(int index) => SfsConv.Num<bool>(items[index]);
-        public override string ToString() => "[" + string.Join(", ", items.ConvertAll(SFSObject.Show)) + "]";
     }
 }
 
@@ -261,13 +177,10 @@ namespace Sfs2X
         internal readonly Queue<BaseEvent> Pending = new Queue<BaseEvent>();
 
         public bool IsConnected { get; private set; }
-        public bool ThreadSafeMode { get; set; } = true;
-        public string Host { get; private set; }
-        public int Port { get; private set; }
 
         public void Connect(string host, int port)
         {
-            Host = host; Port = port; IsConnected = true;
+            IsConnected = true;
             SfsServer.Attach(this);
             lock (Pending) Pending.Enqueue(new SFSEvent(SFSEvent.CONNECTION, new Hashtable { { "success", true } }));
         }
@@ -293,8 +206,6 @@ namespace Sfs2X
                 l.Add(listener);
             }
         }
-
-        public void RemoveAllEventListeners() { lock (listeners) listeners.Clear(); }
 
         public void ProcessEvents()
         {
@@ -330,15 +241,10 @@ namespace Sfs2X
             Deliver(new SFSEvent(SFSEvent.EXTENSION_RESPONSE, new Hashtable { { "cmd", cmd }, { "params", data } }));
         public static void JoinRoom(Room room) =>
             Deliver(new SFSEvent(SFSEvent.ROOM_JOIN, new Hashtable { { "room", room } }));
-        public static void UserEnter(Room room, User user) =>
-            Deliver(new SFSEvent(SFSEvent.USER_ENTER_ROOM, new Hashtable { { "room", room }, { "user", user } }));
-        public static void UserExit(Room room, User user) =>
-            Deliver(new SFSEvent(SFSEvent.USER_EXIT_ROOM, new Hashtable { { "room", room }, { "user", user } }));
         public static void ConnectionLost(string reason) =>
             Deliver(new SFSEvent(SFSEvent.CONNECTION_LOST, new Hashtable { { "reason", reason } }));
         public static void Ping(int lag) =>
             Deliver(new SFSEvent(SFSEvent.PING_PONG, new Hashtable { { "lagValue", lag } }));
-        public static void Event(string type) => Deliver(new SFSEvent(type, new Hashtable()));
 
         public static void Reset()
         {

@@ -1,6 +1,5 @@
 // Stand-in for the Ultimate Mobile plugin (notifications, camera, sharing): answers at once from host-set values. Not the project's code.
 using System;
-using System.Collections.Generic;
 using UnityEngine;
 
 public class UM_PushRegistrationResult
@@ -15,9 +14,8 @@ public class UM_NotificationController
     public static string pushId;
     public static UM_NotificationController Instance { get; } = new UM_NotificationController();
     public static event Action<UM_PushRegistrationResult> OnPushIdLoadResult;
-    public int CancelledAll { get; private set; }
 
-    public void CancelAllLocalNotifications() { CancelledAll++; }
+    public void CancelAllLocalNotifications() { }
     public void RetrieveDevicePushId() => OnPushIdLoadResult?.Invoke(new UM_PushRegistrationResult(pushId));
 }
 
@@ -25,7 +23,6 @@ public class UM_ImagePickResult
 {
     public UM_ImagePickResult(Texture2D image) { this.image = image; }
     public Texture2D image { get; }
-    public bool IsSucceeded => image != null;
 }
 
 public class UM_Camera
@@ -39,8 +36,6 @@ public class UM_Camera
 
 public static class UM_ShareUtility
 {
-    public static readonly List<(string Kind, string To, string Subject, string Body)> Sent = new List<(string Kind, string To, string Subject, string Body)>();
-
-    public static void SendMail(string subject, string body, string recipients) => Sent.Add(("mail", recipients, subject, body));
-    public static void SendSMS(string body, string[] recipients) => Sent.Add(("sms", recipients == null ? "" : string.Join(",", recipients), null, body));
+    public static void SendMail(string subject, string body, string recipients) { }
+    public static void SendSMS(string body, string[] recipients) { }
 }

@@ -38,17 +38,11 @@ namespace UnityEngine.UI
         public bool interactable { get => m_interactable; set => m_interactable = value; }
     }
 
-    public class Button : Selectable, IPointerClickHandler
+    public class Button : Selectable
     {
         public class ButtonClickedEvent : UnityEvent { }
 
         ButtonClickedEvent m_onClick = new ButtonClickedEvent();
         public ButtonClickedEvent onClick { get => m_onClick; set => m_onClick = value; }
-
-        // A click reaches the listeners only while the button is active and interactable.
-        public virtual void OnPointerClick(PointerEventData eventData)
-        {
-            if (IsActive() && interactable) m_onClick.Invoke();
-        }
     }
 }

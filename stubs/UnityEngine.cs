@@ -19,41 +19,21 @@ namespace UnityEngine
         public float x, y;
         public Vector2(float x, float y) { this.x = x; this.y = y; }
         public static Vector2 zero => new Vector2(0, 0);
-        public static Vector2 one => new Vector2(1, 1);
-        public static Vector2 operator +(Vector2 a, Vector2 b) => new Vector2(a.x + b.x, a.y + b.y);
         public static Vector2 operator -(Vector2 a, Vector2 b) => new Vector2(a.x - b.x, a.y - b.y);
-        public static Vector2 operator -(Vector2 a) => new Vector2(-a.x, -a.y);
-        public static Vector2 operator *(Vector2 a, float d) => new Vector2(a.x * d, a.y * d);
-        public static Vector2 operator *(float d, Vector2 a) => new Vector2(a.x * d, a.y * d);
-        public static Vector2 operator /(Vector2 a, float d) => new Vector2(a.x / d, a.y / d);
-        public static bool operator ==(Vector2 a, Vector2 b) { float dx = a.x - b.x, dy = a.y - b.y; return dx * dx + dy * dy < 1e-10f; }
-        public static bool operator !=(Vector2 a, Vector2 b) => !(a == b);
         public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0);
-        public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
-        public override bool Equals(object o) => o is Vector2 v && x == v.x && y == v.y;
-        public override int GetHashCode() => HashCode.Combine(x, y);
-        public override string ToString() => $"({x:F1}, {y:F1})";
     }
 
     public struct Vector3
     {
         public float x, y, z;
         public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-        public Vector3(float x, float y) { this.x = x; this.y = y; z = 0; }
         public static Vector3 zero => new Vector3(0, 0, 0);
         public static Vector3 one => new Vector3(1, 1, 1);
         public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
         public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
-        public static Vector3 operator -(Vector3 a) => new Vector3(-a.x, -a.y, -a.z);
         public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
-        public static Vector3 operator *(float d, Vector3 a) => new Vector3(a.x * d, a.y * d, a.z * d);
-        public static Vector3 operator /(Vector3 a, float d) => new Vector3(a.x / d, a.y / d, a.z / d);
-        public static bool operator ==(Vector3 a, Vector3 b)
-        { float dx = a.x - b.x, dy = a.y - b.y, dz = a.z - b.z; return dx * dx + dy * dy + dz * dz < 1e-10f; }
-        public static bool operator !=(Vector3 a, Vector3 b) => !(a == b);
         public override bool Equals(object o) => o is Vector3 v && x == v.x && y == v.y && z == v.z;
         public override int GetHashCode() => HashCode.Combine(x, y, z);
-        public override string ToString() => $"({x:F1}, {y:F1}, {z:F1})";
     }
 
     // Holds Euler angles in degrees; no quaternion maths.
@@ -61,18 +41,8 @@ namespace UnityEngine
     {
         internal Vector3 m_euler;
         public static Quaternion identity => default;
-        public static Quaternion Euler(float x, float y, float z) => new Quaternion { m_euler = new Vector3(x, y, z) };
-        public static Quaternion Euler(Vector3 e) => new Quaternion { m_euler = e };
-        public Vector3 eulerAngles { get => Norm(m_euler); set => m_euler = value; }
         internal static float Norm(float a) { a %= 360f; if (a < 0) a += 360f; return a >= 360f ? 0 : a; }
         internal static Vector3 Norm(Vector3 v) => new Vector3(Norm(v.x), Norm(v.y), Norm(v.z));
-        static bool Near(float a, float b) { float d = Norm(a - b); return d < 1e-3f || d > 360f - 1e-3f; }
-        public static bool operator ==(Quaternion a, Quaternion b)
-            => Near(a.m_euler.x, b.m_euler.x) && Near(a.m_euler.y, b.m_euler.y) && Near(a.m_euler.z, b.m_euler.z);
-        public static bool operator !=(Quaternion a, Quaternion b) => !(a == b);
-        public override bool Equals(object o) => o is Quaternion q && this == q;
-        public override int GetHashCode() => eulerAngles.GetHashCode();
-        public override string ToString() => "Euler" + eulerAngles;
     }
 
     public struct Color
@@ -83,12 +53,6 @@ namespace UnityEngine
         public static Color white => new Color(1, 1, 1, 1);
         public static Color red => new Color(1, 0, 0, 1);
         public static Color yellow => new Color(1, 0.92f, 0.016f, 1);
-        public static bool operator ==(Color x, Color y)
-        { float dr = x.r - y.r, dg = x.g - y.g, db = x.b - y.b, da = x.a - y.a; return dr * dr + dg * dg + db * db + da * da < 1e-10f; }
-        public static bool operator !=(Color x, Color y) => !(x == y);
-        public override bool Equals(object o) => o is Color c && r == c.r && g == c.g && b == c.b && a == c.a;
-        public override int GetHashCode() => HashCode.Combine(r, g, b, a);
-        public override string ToString() => $"RGBA({r:F3}, {g:F3}, {b:F3}, {a:F3})";
     }
 
     // ---------------------------------------------------------------- objects
@@ -106,14 +70,11 @@ namespace UnityEngine
         public string name { get => GetName(); set => SetName(value); }
         internal virtual string GetName() => m_name;
         internal virtual void SetName(string v) { m_name = v; }
-        public int GetInstanceID() => m_id;
-        public override string ToString() => m_destroyed ? "null" : $"{name} ({GetType().FullName})";
 
         internal static bool IsNull(Object o) => o is null || o.m_destroyed;
         public static bool operator ==(Object a, Object b)
         { bool an = IsNull(a), bn = IsNull(b); return an || bn ? an && bn : ReferenceEquals(a, b); }
         public static bool operator !=(Object a, Object b) => !(a == b);
-        public static implicit operator bool(Object o) => !IsNull(o);
         public override bool Equals(object o) => o is null ? m_destroyed : o is Object u && this == u;
         public override int GetHashCode() => m_id;
 
@@ -238,7 +199,6 @@ namespace UnityEngine
 
         public void SendMessage(string methodName, object value = null) => Engine.SendMessage(this, methodName, value, SendMessageOptions.RequireReceiver);
         public void SendMessage(string methodName, object value, SendMessageOptions options) => Engine.SendMessage(this, methodName, value, options);
-        public void SendMessage(string methodName, SendMessageOptions options) => Engine.SendMessage(this, methodName, null, options);
 
         internal override void DestroyNow() => Engine.DestroyGameObject(this);
     }
@@ -253,15 +213,11 @@ namespace UnityEngine
         internal override string GetName() => m_gameObject is null ? base.GetName() : m_gameObject.name;
         internal override void SetName(string v) { if (m_gameObject is null) base.SetName(v); else m_gameObject.name = v; }
 
-        public Component GetComponent(Type type) => m_gameObject.GetComponent(type);
         public T GetComponent<T>() => m_gameObject.GetComponent<T>();
         public T GetComponentInChildren<T>() => m_gameObject.GetComponentInChildren<T>();
         public T GetComponentInChildren<T>(bool includeInactive) => m_gameObject.GetComponentInChildren<T>(includeInactive);
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => m_gameObject.GetComponentsInChildren<T>(includeInactive);
         public T GetComponentInParent<T>() => m_gameObject.GetComponentInParent<T>();
-        public void SendMessage(string methodName, object value = null) => m_gameObject.SendMessage(methodName, value);
-        public void SendMessage(string methodName, object value, SendMessageOptions options) => m_gameObject.SendMessage(methodName, value, options);
-        public void SendMessage(string methodName, SendMessageOptions options) => m_gameObject.SendMessage(methodName, options);
 
         internal override void DestroyNow() => Engine.DestroyComponent(this);
     }
@@ -295,11 +251,10 @@ namespace UnityEngine
             return c;
         }
         public void StopCoroutine(Coroutine routine) { if (routine is not null && ReferenceEquals(routine.m_owner, this)) routine.Kill(); }
-        public void StopAllCoroutines() => Engine.KillCoroutines(this);
         public static void print(object message) => Debug.Log(message);
     }
 
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         internal Transform m_parent;
         internal readonly List<Transform> m_children = new List<Transform>();
@@ -314,13 +269,6 @@ namespace UnityEngine
         public Vector3 localScale { get => m_localScale; set => m_localScale = value; }
         internal Vector3 WorldEuler => m_parent is null ? m_localEuler : m_parent.WorldEuler + m_localEuler;
         public Vector3 localEulerAngles { get => Quaternion.Norm(m_localEuler); set => m_localEuler = value; }
-        public Vector3 eulerAngles
-        {
-            get => Quaternion.Norm(WorldEuler);
-            set => m_localEuler = m_parent is null ? value : value - m_parent.WorldEuler;
-        }
-        public Quaternion rotation { get => Quaternion.Euler(WorldEuler); set => eulerAngles = value.m_euler; }
-        public Quaternion localRotation { get => Quaternion.Euler(m_localEuler); set => m_localEuler = value.m_euler; }
 
         public Transform parent { get => m_parent; set => SetParent(value); }
         public void SetParent(Transform parent) => SetParent(parent, true);
@@ -366,11 +314,6 @@ namespace UnityEngine
             list.Remove(this);
             list.Insert(Math.Max(0, Math.Min(index, list.Count)), this);
         }
-        public int GetSiblingIndex()
-            => m_parent is not null ? m_parent.m_children.IndexOf(this)
-             : Engine.all.Where(g => g.m_transform.m_parent is null).ToList().IndexOf(m_gameObject);
-
-        public IEnumerator GetEnumerator() => m_children.ToArray().GetEnumerator();
 
         internal override void DestroyNow() => Debug.LogError("Destroying a Transform is not permitted; destroy its GameObject instead.");
     }
@@ -390,10 +333,8 @@ namespace UnityEngine
 
     public class Animation : Behaviour
     {
-        bool m_playing;
-        public bool isPlaying => m_playing;
-        public bool Play() { m_playing = true; return true; }
-        public void Stop() { m_playing = false; }
+        public bool Play() => true;
+        public void Stop() { }
     }
 
     public class Sprite : Object { }
@@ -422,11 +363,9 @@ namespace UnityEngine
 
     public class TextAsset : Object
     {
-        public TextAsset(string text) { this.text = text; bytes = Encoding.UTF8.GetBytes(text ?? ""); }
         internal TextAsset(byte[] data) { bytes = data; text = WWW.Decode(data); }
         public string text { get; }
         public byte[] bytes { get; }
-        public override string ToString() => text;
     }
 
     // ---------------------------------------------------------------- coroutines
@@ -664,7 +603,6 @@ namespace UnityEngine
             Time.s_frame++;
             Time.s_dt = Host.frameTime * Time.timeScale;
             Time.s_time += Time.s_dt;
-            Time.s_real += Host.frameTime;
             ExceptionDispatchInfo first = null;
             void Guard(Action a)
             {
@@ -860,7 +798,7 @@ namespace UnityEngine
         {
             Engine.Reset();
             PlayerPrefs.DeleteAll();
-            Time.s_time = Time.s_real = 0;
+            Time.s_time = 0;
             Time.s_dt = 0;
             Time.s_frame = 0;
             Time.timeScale = 1f;
@@ -875,13 +813,10 @@ namespace UnityEngine
 
     public static class Time
     {
-        internal static double s_time, s_real;
+        internal static double s_time;
         internal static float s_dt;
         internal static int s_frame;
-        public static float time => (float)s_time;
-        public static float deltaTime => s_dt;
         public static float timeScale { get; set; } = 1f;
-        public static float realtimeSinceStartup => (float)s_real;
         public static int frameCount => s_frame;
     }
 
@@ -899,7 +834,6 @@ namespace UnityEngine
         static System.Random s_rng = new System.Random();
         public static void InitState(int seed) { s_rng = new System.Random(seed); }
         public static int Range(int min, int max) => min >= max ? min : s_rng.Next(min, max);
-        public static float Range(float min, float max) => min + (float)s_rng.NextDouble() * (max - min);
     }
 
     public sealed class SleepTimeout
@@ -917,8 +851,8 @@ namespace UnityEngine
 
     public enum RuntimePlatform
     {
-        OSXEditor, OSXPlayer, WindowsPlayer, OSXWebPlayer, WindowsWebPlayer, WindowsEditor,
-        IPhonePlayer, Android, LinuxPlayer, LinuxEditor, WebGLPlayer,
+        OSXWebPlayer, WindowsWebPlayer, WindowsEditor,
+        IPhonePlayer, Android,
     }
 
     public static class Application
@@ -965,14 +899,8 @@ namespace UnityEngine
         public static string GetString(string key) => GetString(key, "");
         public static string GetString(string key, string defaultValue) => s_prefs.TryGetValue(key, out var v) && v is string s ? s : defaultValue;
         public static void SetString(string key, string value) { s_prefs[key] = value; }
-        public static int GetInt(string key) => GetInt(key, 0);
-        public static int GetInt(string key, int defaultValue) => s_prefs.TryGetValue(key, out var v) && v is int i ? i : defaultValue;
-        public static void SetInt(string key, int value) { s_prefs[key] = value; }
-        public static float GetFloat(string key, float defaultValue = 0f) => s_prefs.TryGetValue(key, out var v) && v is float f ? f : defaultValue;
-        public static void SetFloat(string key, float value) { s_prefs[key] = value; }
         public static void DeleteKey(string key) { s_prefs.Remove(key); }
         public static void DeleteAll() { s_prefs.Clear(); }
-        public static void Save() { }
     }
 
     public static class Resources
@@ -998,14 +926,12 @@ namespace UnityEngine
             }
             return null;
         }
-        public static T Load<T>(string path) where T : Object => Load(path) as T;
     }
 
     public class WWWForm
     {
         internal readonly List<KeyValuePair<string, string>> m_fields = new List<KeyValuePair<string, string>>();
         public void AddField(string fieldName, string value) => m_fields.Add(new KeyValuePair<string, string>(fieldName, value ?? ""));
-        public void AddField(string fieldName, int i) => AddField(fieldName, i.ToString(System.Globalization.CultureInfo.InvariantCulture));
     }
 
     // Fetches synchronously in the constructor: file:// by reading the file, http(s):// with HttpClient.
@@ -1064,9 +990,6 @@ namespace UnityEngine
 
     [AttributeUsage(AttributeTargets.Field)]
     public sealed class HideInInspector : Attribute { }
-
-    [AttributeUsage(AttributeTargets.Field)]
-    public sealed class SerializeField : Attribute { }
 }
 
 namespace UnityEngine.Events
@@ -1077,8 +1000,6 @@ namespace UnityEngine.Events
     {
         List<UnityAction> m_calls = new List<UnityAction>();
         public void AddListener(UnityAction call) { if (call != null) m_calls.Add(call); }
-        public void RemoveListener(UnityAction call) { m_calls.RemoveAll(c => c.Equals(call)); }
-        public void RemoveAllListeners() { m_calls.Clear(); }
         public void Invoke() { foreach (var c in m_calls.ToArray()) c(); }
     }
 }

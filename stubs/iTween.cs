@@ -9,8 +9,7 @@ public class iTween
 {
     public enum EaseType
     {
-        linear, easeInQuad, easeOutQuad, easeInOutQuad, easeInCubic, easeOutCubic, easeInOutCubic,
-        easeInSine, easeOutSine, easeInOutSine, easeInBack, easeOutBack, easeInOutBack, easeOutBounce, spring, punch,
+        linear,
     }
 
     enum Kind { Move, Rotate }
