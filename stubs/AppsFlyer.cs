@@ -1,4 +1,4 @@
-// Stand-in for the AppsFlyer SDK: records the setup and answers the named object by message with host-set conversion data. Not the project's code.
+// Stand-in for the AppsFlyer SDK: keeps the conversion listener and answers the named object by message with host-set conversion data. Not the project's code.
 using UnityEngine;
 
 public class AppsFlyer
