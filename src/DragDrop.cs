@@ -30,7 +30,7 @@ public class DragDrop : MonoBehaviour, IBeginDragHandler, IEndDragHandler, IDrag
         // window itself is.
         if(!isTaiXiu)
         {
-            Singleton<GameManager>.Instance.miniGameTaiXiu.position = new Vector3(Singleton<GameManager>.Instance.miniGameTaiXiu.position.x, Singleton<GameManager>.Instance.miniGameTaiXiu.position.y, 100);
+            Singleton<GameManager>.Instance.DeSelectMiniGameTaiXiu();
         }
         else
         {

@@ -264,6 +264,18 @@ public class MenuTests : HostTest
     }
 
     [Fact]
+    public void MiniPokerWindowComesToTheFrontBeforeTheDiceWindowEverOpened()
+    {
+        SfsServer.JoinRoom(new Room(1, "MiniPoker", "8"));
+        Host.Advance(0.05f);
+        MiniPokerView poker = UIManager.Instance.openWindow("ui_MiniGame_MiniPoker").GetComponent<MiniPokerView>();
+        Host.Advance(0.05f);
+        poker.Content.GetComponent<DragDrop>().OnPointerDown(new PointerEventData());
+        Assert.Same(poker.can, game.curCanvas);
+        Assert.Equal(DragDrop.back, poker.can.sortingOrder);
+    }
+
+    [Fact]
     public void PressHandlerFiresOnPointerDown()
     {
         PressHandler press = new GameObject("btn").AddComponent<PressHandler>();
