@@ -633,10 +633,9 @@ public class GameManager : Singleton<GameManager>
                 currentRoom = ManagerSingleton<LobbyManager>.Instance;
                 Singleton<AudioManager>.Instance.StopAllSound();
                 break;
-            // Chan sets only the game, so currentRoom keeps pointing at the room that was just
-            // disposed.
             case ESceneName.GameplayChan:
                 GAME = EGame.Chan;
+                currentRoom = GamePlayBase<GamePlayChanManager>.Instance;
                 break;
             case ESceneName.GameplayTLMN:
                 GAME = EGame.TLMN;
@@ -925,9 +924,10 @@ public class GameManager : Singleton<GameManager>
                         else
                         {
                             VongQuayView view =  txtWaiting.GetComponent<VongQuayView>();
-                            // Throws if the found object has no VongQuayView component, unlike the
-                            // other branches, which check for null.
-                            view.bgGame.transform.localScale= new Vector3(1f, 1f, 1f);
+                            if (view != null)
+                            {
+                                view.bgGame.transform.localScale= new Vector3(1f, 1f, 1f);
+                            }
 
                         }
                     }

@@ -56,7 +56,7 @@ public class MiniGameItem : MonoBehaviour {
 					ServerWeb.GetImageFromUrl (model.logo, null, (Texture texture) =>
 					{
 						// kiem tra da bi huy
-						if (!this.image.IsDestroyed())
+						if (this != null)
 						{
 							if (image == null) 
 							{

@@ -566,11 +566,15 @@ public class MiniPokerView : PopupBase
         // Cleared only here, so a spin counts as running until the result text starts.
         dangQuay = false;
 
-        // Auto mode chains the next spin 2 s after the result by sending the start request again.
+        // Auto mode chains the next spin 2 s after the result by sending the start request again,
+        // unless it was switched off during the wait.
         if (isAuto)
         {
             yield return new WaitForSeconds(2f);
-            OnClickStart();
+            if (isAuto)
+            {
+                OnClickStart();
+            }
         }
     }
 

@@ -51,9 +51,6 @@ public class Obj_Singleton <T>  : MonoBehaviour where T:MonoBehaviour  {
     protected virtual void OnDestroy()
     {
         _instance = null;
-        // The flag is never cleared. After any instance of T is destroyed, Instance returns null
-        // for the rest of the run.
-        applicationIsQuitting = true;
     }
 
     protected virtual void OnApplicationQuit()

@@ -697,7 +697,7 @@ public class PhomUtils {
 			return;
 		}
 		List<ICard> tmpCardSanh = new List<ICard> (list.GetRange (limit, list.Count - limit));
-		for(int i = 0; i < tmpSplit - 1; i+=3){
+		for(int i = 0; i < tmpSplit - 1; i += IsPhomDoi(tmpCardsDoi.GetRange(i, 4)) ? 4 : 3){
 			if(tmpCardsDoi.Count < i+4){
 				break;
 			}

@@ -31,6 +31,7 @@ public class HallManager : SceneRoom { }
 public class LobbyManager : SceneRoom { }
 public class GamePlayTLMNManager : SceneRoom { }
 public class GamePlayPhomManager : SceneRoom { }
+public class GamePlayChanManager : SceneRoom { }
 public class GamePlayXocDiaManager : SceneRoom { }
 public class GamePlayBaCayManager : SceneRoom { }
 public class GamePlayNuoiGaManager : SceneRoom { }

@@ -37,7 +37,12 @@ public class Singleton<T> : MonoBehaviour where T : MonoBehaviour {
 
 	public virtual void OnDestroy()
 	{
-		// The flag is never reset, so Instance returns null from then on.
-		applicationIsQuitting = true;	
+	}
+
+	// Quitting calls this before it destroys the objects, so none is made again while they go. An
+	// instance destroyed in play, with its scene, is found or made again.
+	protected virtual void OnApplicationQuit()
+	{
+		applicationIsQuitting = true;
 	}
 }

@@ -182,6 +182,12 @@ public class TamQuocManager : GamePlayBase<TamQuocManager>
         {
             UIManager.Instance.ShowMessage(sfsObject.GetUtfString("content"));
         }
+        // A warning answers a refused spin request, so the window may send another.
+        GameObject window = GameObject.Find(ui);
+        if (window != null)
+        {
+            window.GetComponent<TamQuocView>().dangQuay = false;
+        }
     }
     private void ResetGame()
     {

@@ -40,6 +40,7 @@ public class TamQuocView : TayDuKyView
             if (GetSlostBet().Count > 0)
             {
                 NetworkEngine.SendMiniGameExtensionRequest(CMD, new StartGPNuoiGaModel(lstBtnTienCuoc[currentTienCuoc].money, GetSlostBet().ToArray(), currency), GamePlayBase<TamQuocManager>.Instance.room);
+                dangQuay = true;
             }
             else
             {

@@ -189,6 +189,12 @@ public class TayDuKyManager : GamePlayBase<TayDuKyManager>, IDisposable, IRoom
             // thông báo cho nguoi choi
             UIManager.Instance.ShowMessage(sfsObject.GetUtfString("content"));
         }
+        // A warning answers a refused spin request, so the window may send another.
+        GameObject window = GameObject.Find(ui);
+        if (window != null)
+        {
+            window.GetComponent<TayDuKyView>().dangQuay = false;
+        }
     }
 
     /// <summary>

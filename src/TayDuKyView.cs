@@ -22,8 +22,8 @@ public class TayDuKyView : PopupBase
     public Canvas can;
 
     /// <summary>
-    /// True from onStartGame until ResetGame. While it is set, bet, currency and payline changes
-    /// are refused.
+    /// True from the spin request until ResetGame, or until a warning refuses the request. While it
+    /// is set, bet, currency and payline changes are refused.
     /// </summary>
     public bool dangQuay;
     /// <summary>
@@ -213,13 +213,14 @@ public class TayDuKyView : PopupBase
     {
         if (!dangQuay)
         {
-            // The request goes out only with at least one payline. dangQuay is set by onStartGame,
-            // not here, so two quick clicks can send two requests.
+            // The request goes out only with at least one payline. dangQuay is set with it, so a
+            // second click before the answer sends nothing.
             if (GetSlostBet().Count > 0)
             {
                 // The stake sent is per line, since CheckMoney multiplies it by the number of
                 // lines.
                 NetworkEngine.SendMiniGameExtensionRequest(CMD, new StartGPNuoiGaModel(lstBtnTienCuoc[currentTienCuoc].money, GetSlostBet().ToArray(), currency), GamePlayBase<TayDuKyManager>.Instance.room);
+                dangQuay = true;
             }
             else
             {
@@ -369,9 +370,6 @@ public class TayDuKyView : PopupBase
             Hashtable currencies = data["currencies"] as Hashtable;
             jars[moneyPiBetList[i]] = currencies["IP"];
         }
-        // The IP table is ready at this point, but jarsXu is still empty. If currency is XU, the
-        // pool shows nothing until UpdateJar or a bet change.
-        ShowJar();
 
         for (var i = 0; i < moneyXuBetList.Length; i++)
         {
@@ -379,6 +377,8 @@ public class TayDuKyView : PopupBase
             Hashtable currencies = data["currencies"] as Hashtable;
             jarsXu[moneyXuBetList[i]] = currencies["XU"];
         }
+        // Both tables are ready, so the pool of either currency shows.
+        ShowJar();
 
     }
     public void ShowJar()

@@ -243,7 +243,7 @@ public class GameManagerTests : HostTest
     [InlineData(ESceneName.GameplayBauCua, EGame.BauCua, typeof(GamePlayXocDiaManager), "GameplayBauCua")]
     [InlineData((ESceneName)14, EGame.Sam, typeof(GamePlayTLMNManager), "GameplaySam")]
     [InlineData((ESceneName)15, EGame.TLMN, typeof(GamePlayTLMNManager), "GameplayTLMN")]
-    [InlineData(ESceneName.GameplayChan, EGame.Chan, typeof(RecordingRoom), "GameplayChan")]
+    [InlineData(ESceneName.GameplayChan, EGame.Chan, typeof(GamePlayChanManager), "GameplayChan")]
     public void LoadLevelSetsTheGameAndRoom(ESceneName scene, EGame expected, Type room, string loaded)
     {
         game.LoadLevel(scene);
@@ -252,6 +252,21 @@ public class GameManagerTests : HostTest
         Assert.IsType(room, game.currentRoom);
         Assert.Equal(loaded, Application.loadedLevelName);
         Assert.Equal(loaded, GameManager.CurrentScene.ToString());
+    }
+
+    [Fact]
+    public void SingletonsDestroyedInPlayAreFoundOrMadeAgain()
+    {
+        // An AudioManager placed in a scene goes with it; the next load plays through another.
+        new GameObject().AddComponent<AudioManager>();
+        game.LoadLevel(ESceneName.Hall);
+        game.LoadLevel(ESceneName.Lobby);
+        Assert.NotNull(Singleton<AudioManager>.Instance);
+
+        UIManager first = UIManager.Instance;
+        GameObject.Destroy(new GameObject().AddComponent<UIManager>().gameObject);
+        Host.Advance(0.05f);
+        Assert.Same(first, UIManager.Instance);
     }
 
     [Fact]

@@ -183,8 +183,10 @@ public class MiniPokerTests : HostTest
         Assert.Equal(new[] { "216", "100 IP", "", "-100IP" }, MiniPokerManager.Instance.results[214].Where((t, i) => i != 1));
     }
 
-    [Fact]
-    public void AutoSpinAsksAgainTwoSecondsAfterTheResult()
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void AutoSpinAsksAgainTwoSecondsAfterTheResultUnlessSwitchedOff(bool switchedOff)
     {
         MiniPokerView view = Open();
         view.btnAuto.onClick.Invoke();
@@ -192,10 +194,14 @@ public class MiniPokerTests : HostTest
         Deal(1, 40, 41, 2, 3, 5);
         Finish(200);
         Assert.Equal("Đôi J+", view.txtKetQua.text);
+        if (switchedOff)
+        {
+            view.btnAuto.onClick.Invoke();
+        }
         Host.Advance(1.8f);
         Assert.Single(Spins());
         Host.Advance(0.2f);
-        Assert.Equal(2, Spins().Length);
+        Assert.Equal(switchedOff ? 1 : 2, Spins().Length);
     }
 
     [Theory]

@@ -152,6 +152,23 @@ public class SlotTests : HostTest
         Assert.Single(Sent("TayDuKy", 5));
     }
 
+    [Theory]
+    [InlineData("TayDuKy", "24")]
+    [InlineData("TamQuoc", "25")]
+    public void ASecondTapWaitsForTheAnswerAndAWarningFreesIt(string cmd, string group)
+    {
+        TayDuKyView view = Open(cmd, group);
+        view.btnPlay.onClick.Invoke();
+        view.btnPlay.onClick.Invoke();
+        Assert.Equal("Chưa kết thúc ván!", MessageShown());
+        Assert.Single(Sent(cmd, 5));
+        SFSObject warning = Command(7);
+        warning.PutUtfString("content", "Không đủ tiền");
+        Server(cmd, warning);
+        view.btnPlay.onClick.Invoke();
+        Assert.Equal(2, Sent(cmd, 5).Count);
+    }
+
     [Fact]
     public void ClosingTamQuocLeavesOnlyItsOwnRoom()
     {
