@@ -476,7 +476,7 @@ public class GameManager : Singleton<GameManager>
                             // The notification is sent for any user's balance, not only the local
                             // user's, so other seats can refresh.
                             object[] notifyData = new object[] { data.GetUtfString("userName"), data.GetLong("value").ToString(), null, data.GetUtfString("currency") };
-                            ((INotifyer)Gate.instance).sendNotification(60u, notifyData);
+                            Gate.instance.sendNotification(MsgConstant.MSG_UPDATE_PLAYER, notifyData);
                         }
                     }
                     else
@@ -493,7 +493,7 @@ public class GameManager : Singleton<GameManager>
                             {
                                 userInfo.xu=data.GetLong("money");
                             }
-                            ((INotifyer)Gate.instance).sendNotification(317u);
+                            Gate.instance.sendNotification(MsgConstant.MSG_UPDATE_MONEY);
                         }
                         
                     }
@@ -529,7 +529,7 @@ public class GameManager : Singleton<GameManager>
                                 {
                                     foreach (LobbyRoom lobbyRoom in roomList.rooms)
                                     {
-                                        ((INotifyer)Gate.instance).sendNotification(32u, lobbyRoom);
+                                        Gate.instance.sendNotification(MsgConstant.MSG_INITROOM, lobbyRoom);
                                     }
                                 }
                                 break;
@@ -843,7 +843,7 @@ public class GameManager : Singleton<GameManager>
                         }
                         else
                         {
-                            ((INotifyer)Gate.instance).sendNotification(273u);
+                            Gate.instance.sendNotification(MsgConstant.MSG_OPEN_MINIGAME_TAIXIU);
                             MiniGameTaiXiuView miniGameTaiXiuView = txtWaiting.GetComponent<MiniGameTaiXiuView>();
                             if (miniGameTaiXiuView != null)
                             {
@@ -859,7 +859,7 @@ public class GameManager : Singleton<GameManager>
                         txtWaiting = GameObject.Find("ui_MiniGame_MiniPoker");
                         if (txtWaiting == null)
                         {
-                            ((INotifyer)Gate.instance).sendNotification(280u, roomInfo.gameId);
+                            Gate.instance.sendNotification(MsgConstant.MSG_CREATE_MINIPOKER_ROOM, roomInfo.gameId);
                         }
                         else
                         {
@@ -879,7 +879,7 @@ public class GameManager : Singleton<GameManager>
                         txtWaiting = GameObject.Find("ui_MiniGame_TamQuoc");
                         if (txtWaiting == null)
                         {
-                            ((INotifyer)Gate.instance).sendNotification(280u, roomInfo.gameId);
+                            Gate.instance.sendNotification(MsgConstant.MSG_CREATE_MINIPOKER_ROOM, roomInfo.gameId);
                         }
                         else
                         {
@@ -899,7 +899,7 @@ public class GameManager : Singleton<GameManager>
                         txtWaiting = GameObject.Find("ui_MiniGame_TayDuKy");
                         if (txtWaiting == null)
                         {
-                            ((INotifyer)Gate.instance).sendNotification(280u, roomInfo.gameId);
+                            Gate.instance.sendNotification(MsgConstant.MSG_CREATE_MINIPOKER_ROOM, roomInfo.gameId);
                         }
                         else
                         {
@@ -919,7 +919,7 @@ public class GameManager : Singleton<GameManager>
                         txtWaiting = GameObject.Find("ui_MiniGame_VongQuay");
                         if (txtWaiting == null)
                         {
-                            ((INotifyer)Gate.instance).sendNotification(290u, roomInfo.gameId);
+                            Gate.instance.sendNotification(MsgConstant.MSG_CREATE_VONGQUAY_ROOM, roomInfo.gameId);
                         }
                         else
                         {

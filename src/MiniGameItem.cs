@@ -88,7 +88,7 @@ public class MiniGameItem : MonoBehaviour {
 				return;
 			}
 			gameObject.SetActive(true);
-			if (model.gameId == 9){
+			if (model.gameId == (int)EGame.Wheel){
 				imgFree.gameObject.SetActive(true);
 			}
 

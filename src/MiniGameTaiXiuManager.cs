@@ -134,21 +134,21 @@ public class MiniGameTaiXiuManager : GamePlayBase<MiniGameTaiXiuManager>,IRoom
         SFSObject messageSFS = (SFSObject)evt.Params["params"];
         LobbyModel lobbyModel = SFSDataModelFactory.CreateDataModel<LobbyModel>(messageSFS);
         // Commands 25 and 36 both rebuild the whole window; unlisted commands are dropped.
-        switch (lobbyModel.command)
+        switch ((GamePlayCommand)lobbyModel.command)
         {
-            case 25:
+            case GamePlayCommand.UPDATEGAME:
                 OnUpdatateGame(messageSFS);
                 break;
-            case 20:
+            case GamePlayCommand.GAMEPLAY:
                 GamePlay(messageSFS);
                 break;
-            case 30:
+            case GamePlayCommand.FINISHGAME:
                 OnFinishGame(messageSFS);
                 break;
-            case 7:
+            case GamePlayCommand.MESSAGE_WARNING:
                 ShowMessage(messageSFS);
                 break;
-            case 36:
+            case (GamePlayCommand)36:
                 OnUpdatateGame(messageSFS);
                 break;
             default:

@@ -425,7 +425,7 @@ public class MiniPokerView : PopupBase
     
     public void OnClickStart()
     { 
-        Gate.instance.sendNotification(282, new object[] { lstBtnTienCuoc[currentTienCuoc].money , currency});
+        Gate.instance.sendNotification(MsgConstant.MSG_START_MINIPOKER, new object[] { lstBtnTienCuoc[currentTienCuoc].money , currency});
     }
 
     /// <summary>

@@ -126,7 +126,7 @@ public class TamQuocManager : GamePlayBase<TamQuocManager>
                 if (json[ServerWeb.STATUS].ToString() == "1")
                 {
                     Hashtable hash = json[ServerWeb.DATA] as Hashtable;
-                    Gate.instance.sendNotification(372, hash);
+                    Gate.instance.sendNotification(MsgConstant.MSG_SHOW_JAR_TAMQUOC, hash);
                 }
             }
         }), new object[] { param });
@@ -135,7 +135,7 @@ public class TamQuocManager : GamePlayBase<TamQuocManager>
     private void UpdateJar(SFSObject sfsObject)
     {
         JarUpdate model = SFSDataModelFactory.CreateDataModel<JarUpdate>((ISFSObject)sfsObject);
-        Gate.instance.sendNotification(378, model);
+        Gate.instance.sendNotification(MsgConstant.MSG_UPDATEJAR_TAMQUOC, model);
     }
     public virtual void OnUpdateGame(SFSObject sfsObject)
     {
@@ -148,7 +148,7 @@ public class TamQuocManager : GamePlayBase<TamQuocManager>
         
         // Action 5 with game state 1 carries the result symbols. They are converted byte by byte
         // to ints for notification 379, which starts the spin.
-        if (sfsobj.GetByte("action") == 5)
+        if (sfsobj.GetByte("action") == (byte)SlotStatus.START_SHOW_ICON_RESULT)
         {
             if (sfsobj.GetByte("gameState") == 0)
             {
@@ -157,16 +157,16 @@ public class TamQuocManager : GamePlayBase<TamQuocManager>
             {
                 if (sfsobj.ContainsKey("result"))
                 {
-                    Gate.instance.sendNotification(379, Utility.GetIntArrayFromByteArray(sfsobj.GetByteArray("result").Bytes));
+                    Gate.instance.sendNotification(MsgConstant.MSG_ROTATE_TAMQUOC, Utility.GetIntArrayFromByteArray(sfsobj.GetByteArray("result").Bytes));
                 }
             }
         }
-        else if (sfsobj.GetByte("action") == 9)
+        else if (sfsobj.GetByte("action") == (byte)SlotStatus.SHOP)
         {
             ItemInfoModel model = SFSDataModelFactory.CreateDataModel<ItemInfoModel>(sfsobj);
             if (model != null)
             {
-                Gate.instance.sendNotification(382, model);
+                Gate.instance.sendNotification(MsgConstant.MSG_SHOW_ITEM_INFO_TAMQUOC, model);
             }
         }
     }
@@ -174,7 +174,7 @@ public class TamQuocManager : GamePlayBase<TamQuocManager>
     public void ShowFinish(SFSObject sfsObject)
     {
         SlotItemsInforModel model = SFSDataModelFactory.CreateDataModel<SlotItemsInforModel>(sfsObject);
-        Gate.instance.sendNotification(380, model);
+        Gate.instance.sendNotification(MsgConstant.MSG_FINISH_GAME_TAMQUOC, model);
     }
     public void ShowMessage(SFSObject sfsObject)
     {
@@ -191,7 +191,7 @@ public class TamQuocManager : GamePlayBase<TamQuocManager>
     }
     private void ResetGame()
     {
-        Gate.instance.sendNotification(381);
+        Gate.instance.sendNotification(MsgConstant.MSG_RESET_GAME_TAMQUOC);
     }
 
     public void OnJoinZoom(Room room)

@@ -19,12 +19,12 @@ public class TamQuocMediator : ViewMediator
     {
         return new List<uint>()
         {
-            372,
-            379,
-            380,
-            381,
-            382,
-            378,
+            MsgConstant.MSG_SHOW_JAR_TAMQUOC,
+            MsgConstant.MSG_ROTATE_TAMQUOC,
+            MsgConstant.MSG_FINISH_GAME_TAMQUOC,
+            MsgConstant.MSG_RESET_GAME_TAMQUOC,
+            MsgConstant.MSG_SHOW_ITEM_INFO_TAMQUOC,
+            MsgConstant.MSG_UPDATEJAR_TAMQUOC,
         };
     }
 
@@ -36,23 +36,23 @@ public class TamQuocMediator : ViewMediator
         {
             switch (notification.notifyId)
             {
-                case 372:
+                case MsgConstant.MSG_SHOW_JAR_TAMQUOC:
                     s.ShowJar((Hashtable)notification.body);
                     break;
-                case 379:
+                case MsgConstant.MSG_ROTATE_TAMQUOC:
                     List<int> start = new List<int>((int[])notification.body);
                     s.onStartGame(start);
                     break;
-                case 380:
+                case MsgConstant.MSG_FINISH_GAME_TAMQUOC:
                     s.HandFinish((SlotItemsInforModel)notification.body);
                     break;
-                case 381:
+                case MsgConstant.MSG_RESET_GAME_TAMQUOC:
                     s.ResetGame();
                     break;
-                case 382:
+                case MsgConstant.MSG_SHOW_ITEM_INFO_TAMQUOC:
                     s.ShowPhanThuong((ItemInfoModel)notification.body);
                     break;
-                case 378:
+                case MsgConstant.MSG_UPDATEJAR_TAMQUOC:
                     s.UpdateJar((JarUpdate)notification.body);
                     break;
                 default:

@@ -50,13 +50,13 @@ public class VongQuayManager : GamePlayBase<VongQuayManager> ,IDisposable,IRoom
             if (sfsObject.GetByte("action") == (byte)Game1C2Flags.CHAT_ANNOUNCEMENT)
             {
                 UpdateUserAwardsModel model = SFSDataModelFactory.CreateDataModel<UpdateUserAwardsModel>(sfsObject);
-                ((MVC.interfaces.INotifyer)MVC.entrance.gate.Gate.instance).sendNotification((int)MiniGameNotifyId.VQ_UPDATE_USER_AWARDS, model);
+                MVC.entrance.gate.Gate.instance.sendNotification((int)MiniGameNotifyId.VQ_UPDATE_USER_AWARDS, model);
             }
         }
         else if (sfsObject.ContainsKey("awards"))
         {
             UpdateDataVongQuayModel model = SFSDataModelFactory.CreateDataModel<UpdateDataVongQuayModel>(sfsObject);
-            ((MVC.interfaces.INotifyer)MVC.entrance.gate.Gate.instance).sendNotification((int)MiniGameNotifyId.VQ_UPDATE_VIEW, model);
+            MVC.entrance.gate.Gate.instance.sendNotification((int)MiniGameNotifyId.VQ_UPDATE_VIEW, model);
         }
     }
 
@@ -75,13 +75,13 @@ public class VongQuayManager : GamePlayBase<VongQuayManager> ,IDisposable,IRoom
         if (sfsObject.ContainsKey("result"))
         {
             FinishMiniPokerModel model = SFSDataModelFactory.CreateDataModel<FinishMiniPokerModel>(sfsObject);
-            ((MVC.interfaces.INotifyer)MVC.entrance.gate.Gate.instance).sendNotification((int)MiniGameNotifyId.VQ_FINISH, model);
+            MVC.entrance.gate.Gate.instance.sendNotification((int)MiniGameNotifyId.VQ_FINISH, model);
         }
         else if (sfsObject.ContainsKey("action"))
         {
             if (sfsObject.GetByte("action") == (byte)Game1C2Flags.GIFT_COUNT)
             {
-                ((MVC.interfaces.INotifyer)MVC.entrance.gate.Gate.instance).sendNotification((int)MiniGameNotifyId.VQ_GET_SHOW_FREE, new object[2] { sfsObject.GetInt("count"), sfsObject.GetInt("time") });
+                MVC.entrance.gate.Gate.instance.sendNotification((int)MiniGameNotifyId.VQ_GET_SHOW_FREE, new object[2] { sfsObject.GetInt("count"), sfsObject.GetInt("time") });
             }
         }
     }
