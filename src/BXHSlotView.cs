@@ -36,7 +36,7 @@ public class BXHSlotView : PopupBase
             for (int i = 0; i < BXH.Count; i++)
             {
                 Hashtable item = (Hashtable)BXH[i];
-                GameObject gob = Instantiate(itemPref) as GameObject;
+                GameObject gob = Instantiate(itemPref);
                 BXHItem b = gob.GetComponent<BXHItem>();
                 // Even rows hide the transparent background, so rows alternate in shade.
                 if (i % 2 == 0)

@@ -43,8 +43,7 @@ public class GameManager : Singleton<GameManager>
         {
             // Throws if serverList is null. Awake creates it, so reading this before Awake runs
             // fails.
-            ServerGameModel model = serverList.Find(x => x.isCurrent == true);
-            return model;
+            return serverList.Find(x => x.isCurrent);
         }
     }
     
@@ -350,24 +349,24 @@ public class GameManager : Singleton<GameManager>
                     case "7":
                         // Groups "7" and "11" both feed the TaiXiu manager, so each join
                         // overwrites the room it holds.
-                        MiniGameTaiXiuManager.Instance.room = (Sfs2X.Entities.Room) evt.Params[Fields.SFSItem.ROOM];
+                        MiniGameTaiXiuManager.Instance.room = roomEvt;
                         return;
                     case "8":
-                        MiniPokerManager.Instance.room = (Sfs2X.Entities.Room)evt.Params[Fields.SFSItem.ROOM];
+                        MiniPokerManager.Instance.room = roomEvt;
                         return;
                     case "9":
-                        VongQuayManager.Instance.room = (Sfs2X.Entities.Room)evt.Params[Fields.SFSItem.ROOM];
+                        VongQuayManager.Instance.room = roomEvt;
                         return;
                     case "11":
-                        MiniGameTaiXiuManager.Instance.room = (Sfs2X.Entities.Room)evt.Params[Fields.SFSItem.ROOM];
+                        MiniGameTaiXiuManager.Instance.room = roomEvt;
                         return;
 
                     case "25":
-                        TamQuocManager.Instance.room = (Sfs2X.Entities.Room)evt.Params[Fields.SFSItem.ROOM];
+                        TamQuocManager.Instance.room = roomEvt;
                         return;
 
                     case "24":
-                        TayDuKyManager.Instance.room = (Sfs2X.Entities.Room)evt.Params[Fields.SFSItem.ROOM];
+                        TayDuKyManager.Instance.room = roomEvt;
                         return;
                     default:
                         room = roomEvt;

@@ -85,7 +85,7 @@ public class LSSlotView : PopupBase
                 if (k < results.Count)
                 {
                     string[] item = results[k];
-                    GameObject gob = Instantiate(itemPrefab) as GameObject;
+                    GameObject gob = Instantiate(itemPrefab);
                     BXHItem b = gob.GetComponent<BXHItem>();
                     if (k % 2 == 0)
                     {

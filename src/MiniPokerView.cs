@@ -273,10 +273,10 @@ public class MiniPokerView : PopupBase
                 TLMNCard cardClone = new TLMNCard();
                 // Column is j % 5 and row is j / 5, so each row sits 100 units below the one
                 // above. For example, card 12 goes to column 2, row 2, at y = -200.
-                cardClone.OnInstanceCard(cardObj, cac_cot_bai[j % numColumns].transform, new Vector3(0, -(j / (int)5) * kcHangBai + kcCotBai, 1f), new Vector3(.5f, .4f, .3f), Quaternion.identity);
+                cardClone.OnInstanceCard(cardObj, cac_cot_bai[j % numColumns].transform, new Vector3(0, -(j / numColumns) * kcHangBai + kcCotBai, 1f), new Vector3(.5f, .4f, .3f), Quaternion.identity);
                 // Filler faces only; the real deal replaces them in InitNewCard.
                 int randomCard = UnityEngine.Random.Range(0, 52);
-                cardClone.OnShowCard(new Vector3(0, -(j / (int)5) * kcHangBai + kcCotBai, 1f)
+                cardClone.OnShowCard(new Vector3(0, -(j / numColumns) * kcHangBai + kcCotBai, 1f)
                     , Vector3.zero, 0f, 0, randomCard);
                 lst_cards.Add(cardClone);
             }
@@ -399,7 +399,7 @@ public class MiniPokerView : PopupBase
         lstBtnTienCuoc = new ButtonTienCuoc[currentBettingList.Length];
         for (int i = 0; i < currentBettingList.Length; i++)
         {
-            ButtonTienCuoc o = Instantiate(objBtnTienCuoc) as ButtonTienCuoc;
+            ButtonTienCuoc o = Instantiate(objBtnTienCuoc);
             o.transform.SetParent(objAllBtnTienCuoc.transform);
             o.gameObject.SetActive(true);
             lstBtnTienCuoc[i] = o;

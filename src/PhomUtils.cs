@@ -563,14 +563,13 @@ public class PhomUtils {
 	/// A card with the same rank and suit is removed first, so the list holds each card only once.
 	/// </summary>
 	public static void AddItem(List<ICard> list, ICard card){
-		ICard cardTemp = card;
 		for(int i = 0; i < list.Count; i++){
 			if(card.getRank () == list [i].getRank () && card.getSuit() == list [i].getSuit()){
 				list.RemoveAt (i);
 				break;
 			}
 		}
-		list.Add (cardTemp);
+		list.Add (card);
 	}
 
 	/// <summary>

@@ -78,7 +78,7 @@ public class TamQuocManager : GamePlayBase<TamQuocManager>
     public void GetTop(string currency)
     {
         Hashtable param = new Hashtable();
-        param.Add("game_id", (string)room.GroupId);
+        param.Add("game_id", room.GroupId);
         param.Add("currency", currency);
         ServerWeb.HttpSimpleAuthentication(ServerWeb.URL_GET_SLOT_TOP, null, new CallBackResponse((bool isDone, WWW response, IDictionary json) =>
         {
@@ -118,7 +118,7 @@ public class TamQuocManager : GamePlayBase<TamQuocManager>
     public void GetJar()
     {
         Hashtable param = new Hashtable();
-        param.Add("game_id", (string)room.GroupId);
+        param.Add("game_id", room.GroupId);
         ServerWeb.HttpSimpleAuthentication(ServerWeb.URL_GET_GAME_JAR, null, new CallBackResponse((bool isDone, WWW response, IDictionary json) =>
         {
             if (isDone)
@@ -134,13 +134,13 @@ public class TamQuocManager : GamePlayBase<TamQuocManager>
 
     private void UpdateJar(SFSObject sfsObject)
     {
-        JarUpdate model = SFSDataModelFactory.CreateDataModel<JarUpdate>((ISFSObject)sfsObject);
+        JarUpdate model = SFSDataModelFactory.CreateDataModel<JarUpdate>(sfsObject);
         Gate.instance.sendNotification(MsgConstant.MSG_UPDATEJAR_TAMQUOC, model);
     }
     public virtual void OnUpdateGame(SFSObject sfsObject)
     {
         UIManager.Instance.openWindow(ui);
-        UpdateGameNuoiGaModel model = SFSDataModelFactory.CreateDataModel<UpdateGameNuoiGaModel>((ISFSObject)sfsObject);
+        UpdateGameNuoiGaModel model = SFSDataModelFactory.CreateDataModel<UpdateGameNuoiGaModel>(sfsObject);
     }
 
     public void OnTurn(SFSObject sfsobj)
