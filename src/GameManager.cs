@@ -448,8 +448,8 @@ public class GameManager : Singleton<GameManager>
 
             if (data.ContainsKey("command"))
             {
-                byte commandEven = data.GetByte("command");
-                if (commandEven == 6)
+                byte command = data.GetByte("command");
+                if (command == 6)
                 {
                     // One shape of command 6 carries userName, value, field and currency, and
                     // updates one named user. The other shape carries money and currency for the
@@ -497,7 +497,7 @@ public class GameManager : Singleton<GameManager>
                         
                     }
                 }
-                else if (commandEven == 14)
+                else if (command == 14)
                 {
                     // Throws if userInfo is null, for example after LoadLevel(Login) has cleared
                     // it.
@@ -506,7 +506,7 @@ public class GameManager : Singleton<GameManager>
                     }
                 }
 
-                else if (commandEven == 2)
+                else if (command == 2)
                 {
                     LobbyModel roomList = SFSDataModelFactory.CreateDataModel<LobbyModel>(data);						
                     if (roomList != null)
@@ -717,9 +717,9 @@ public class GameManager : Singleton<GameManager>
     {
         string listCard = string.Empty;
         
-        foreach (byte card1 in lstCard)
+        foreach (byte cardId in lstCard)
         {
-            int card = card1 % 52;
+            int card = cardId % 52;
             
             int type = card % 4;
             
@@ -825,7 +825,7 @@ public class GameManager : Singleton<GameManager>
     /// </summary>
     public void OnJoinGameMiniGame(HallRoomModel roomInfo)
     {
-        GameObject txtWaiting = null;
+        GameObject window = null;
         if(roomInfo!=null)
         {
             switch ((EGame)roomInfo.gameId)
@@ -835,15 +835,15 @@ public class GameManager : Singleton<GameManager>
                     // non-daemon rooms.
                     if (roomInfo.isDaemonRoom)
                     {
-                        txtWaiting = GameObject.Find("ui_MiniGame_TaiXiu");
-                        if (txtWaiting == null)
+                        window = GameObject.Find("ui_MiniGame_TaiXiu");
+                        if (window == null)
                         {
                             NetworkEngine.SendExtentionRequest(new CommandRequest(2, roomInfo.gameId));
                         }
                         else
                         {
                             Gate.instance.sendNotification(MsgConstant.MSG_OPEN_MINIGAME_TAIXIU);
-                            MiniGameTaiXiuView miniGameTaiXiuView = txtWaiting.GetComponent<MiniGameTaiXiuView>();
+                            MiniGameTaiXiuView miniGameTaiXiuView = window.GetComponent<MiniGameTaiXiuView>();
                             if (miniGameTaiXiuView != null)
                             {
                                 miniGameTaiXiuView.ReOpen();
@@ -855,14 +855,14 @@ public class GameManager : Singleton<GameManager>
                 case EGame.MiniPoker:
                     if (!roomInfo.isDaemonRoom)
                     {
-                        txtWaiting = GameObject.Find("ui_MiniGame_MiniPoker");
-                        if (txtWaiting == null)
+                        window = GameObject.Find("ui_MiniGame_MiniPoker");
+                        if (window == null)
                         {
                             Gate.instance.sendNotification(MsgConstant.MSG_CREATE_MINIPOKER_ROOM, roomInfo.gameId);
                         }
                         else
                         {
-                            MiniPokerView miniPokerView = txtWaiting.GetComponent<MiniPokerView>();
+                            MiniPokerView miniPokerView = window.GetComponent<MiniPokerView>();
                             if (miniPokerView != null)
                             {
                                 miniPokerView.objBg.transform.localScale = new Vector3(1.1f, 1.1f, 1.1f);
@@ -875,14 +875,14 @@ public class GameManager : Singleton<GameManager>
                 case EGame.TamQuoc:
                     if (!roomInfo.isDaemonRoom)
                     {
-                        txtWaiting = GameObject.Find("ui_MiniGame_TamQuoc");
-                        if (txtWaiting == null)
+                        window = GameObject.Find("ui_MiniGame_TamQuoc");
+                        if (window == null)
                         {
                             Gate.instance.sendNotification(MsgConstant.MSG_CREATE_MINIPOKER_ROOM, roomInfo.gameId);
                         }
                         else
                         {
-                            TamQuocView tamQuocView = txtWaiting.GetComponent<TamQuocView>();
+                            TamQuocView tamQuocView = window.GetComponent<TamQuocView>();
                             if (tamQuocView != null)
                             {
                                 tamQuocView.objBanChoi.transform.localScale = new Vector3(0.8f, 0.8f, 0.8f);
@@ -895,14 +895,14 @@ public class GameManager : Singleton<GameManager>
                 case EGame.TayDuKy:
                     if (!roomInfo.isDaemonRoom)
                     {
-                        txtWaiting = GameObject.Find("ui_MiniGame_TayDuKy");
-                        if (txtWaiting == null)
+                        window = GameObject.Find("ui_MiniGame_TayDuKy");
+                        if (window == null)
                         {
                             Gate.instance.sendNotification(MsgConstant.MSG_CREATE_MINIPOKER_ROOM, roomInfo.gameId);
                         }
                         else
                         {
-                            TayDuKyView tayDuKyView = txtWaiting.GetComponent<TayDuKyView>();
+                            TayDuKyView tayDuKyView = window.GetComponent<TayDuKyView>();
                             if (tayDuKyView != null)
                             {
                                 tayDuKyView.objBanChoi.transform.localScale = new Vector3(0.8f, 0.8f, 0.8f);
@@ -915,14 +915,14 @@ public class GameManager : Singleton<GameManager>
                 case EGame.Wheel:
                     if (!roomInfo.isDaemonRoom)
                     {
-                        txtWaiting = GameObject.Find("ui_MiniGame_VongQuay");
-                        if (txtWaiting == null)
+                        window = GameObject.Find("ui_MiniGame_VongQuay");
+                        if (window == null)
                         {
                             Gate.instance.sendNotification(MsgConstant.MSG_CREATE_VONGQUAY_ROOM, roomInfo.gameId);
                         }
                         else
                         {
-                            VongQuayView view =  txtWaiting.GetComponent<VongQuayView>();
+                            VongQuayView view =  window.GetComponent<VongQuayView>();
                             if (view != null)
                             {
                                 view.bgGame.transform.localScale= new Vector3(1f, 1f, 1f);

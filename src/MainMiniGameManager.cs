@@ -68,9 +68,9 @@ public class MainMiniGameManager : ManagerSingleton<MainMiniGameManager>,IRoom
     /// Both the dice and wheel lobby clicks end up here with the game id from the notification
     /// body.
     /// </summary>
-    public void CreateMiniGameRoom(int _id)
+    public void CreateMiniGameRoom(int gameId)
     {
-        NetworkEngine.SendExtentionRequest(new CreatNuoiGaRoomRequest(_id));
+        NetworkEngine.SendExtentionRequest(new CreatNuoiGaRoomRequest(gameId));
     }
 
     #endregion

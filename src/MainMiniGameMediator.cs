@@ -30,15 +30,15 @@ public class MainMiniGameMediator : ViewMediator
 
     public override void handleNotification(INotification notification)
     {
-        var MinigameView = _viewComponent as MiniGameView;
-        if (MinigameView != null)
+        var miniGameView = _viewComponent as MiniGameView;
+        if (miniGameView != null)
         {
             switch (notification.notifyId)
             {
                 // Each body cast must match what the sender passes: string for times, int for room
                 // ids, bool for the free flag.
                 case GameNotify.SHOW_TIME_TAIXIU:
-                    MinigameView.ShowTimeTaiXiu((string)notification.body);
+                    miniGameView.ShowTimeTaiXiu((string)notification.body);
                     break;
                 case GameNotify.TAIXIU_GAME_ON_CLICK_LOBBYHALL:
                     MainMiniGameManager.Instance.CreateMiniGameRoom((int)notification.body);
@@ -47,13 +47,13 @@ public class MainMiniGameMediator : ViewMediator
                     MainMiniGameManager.Instance.CreateMiniGameRoom((int)notification.body);
                     break;
                  case GameNotify.MAIN_MINIGAME_MENT_OPEN:
-                    MinigameView.ShowMiniGame();
+                    miniGameView.ShowMiniGame();
                     break;
                 case GameNotify.EVENT_VONGQUAY_SHOW_FREE:
-                    MinigameView.ShowFreeVongQuay((bool)notification.body);
+                    miniGameView.ShowFreeVongQuay((bool)notification.body);
                     break;
                 case GameNotify.EVENT_VONGQUAY_FREE_TIME_2MIN:
-                    MinigameView.ShowTimeFreeVongQuay((string)notification.body);
+                    miniGameView.ShowTimeFreeVongQuay((string)notification.body);
                     break;
                 default:
                     break;

@@ -113,9 +113,9 @@ public class MiniGameTaiXiuManager : GamePlayBase<MiniGameTaiXiuManager>,IRoom
 
     private void OnFinishGame(SFSObject sfs)
     {
-        var _FinishTaiXiuModel =
+        var finishModel =
         SFSDataModelFactory.CreateDataModel<FinishTaiXiuModel>(sfs);
-        Gate.instance.sendNotification(GameNotify.FINISH_GAME_TAIXIU, _FinishTaiXiuModel);
+        Gate.instance.sendNotification(GameNotify.FINISH_GAME_TAIXIU, finishModel);
     }
     public void ShowMessage(SFSObject sfsObject)
     {

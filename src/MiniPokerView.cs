@@ -399,12 +399,12 @@ public class MiniPokerView : PopupBase
         lstBtnTienCuoc = new ButtonTienCuoc[currentBettingList.Length];
         for (int i = 0; i < currentBettingList.Length; i++)
         {
-            ButtonTienCuoc o = Instantiate(objBtnTienCuoc);
-            o.transform.SetParent(objAllBtnTienCuoc.transform);
-            o.gameObject.SetActive(true);
-            lstBtnTienCuoc[i] = o;
-            o.SetData(i, currentBettingList[i]);
-            o.gameObject.transform.localScale = new Vector3(1, 1, 1);
+            ButtonTienCuoc btn = Instantiate(objBtnTienCuoc);
+            btn.transform.SetParent(objAllBtnTienCuoc.transform);
+            btn.gameObject.SetActive(true);
+            lstBtnTienCuoc[i] = btn;
+            btn.SetData(i, currentBettingList[i]);
+            btn.gameObject.transform.localScale = new Vector3(1, 1, 1);
         }
         // Fails with an index error if the bet list is empty.
         lstBtnTienCuoc[0].ShowImgChon();

@@ -30,30 +30,30 @@ public class TamQuocMediator : ViewMediator
 
     public override void handleNotification(INotification notification)
     {
-        var s = _viewComponent as TamQuocView;
+        var view = _viewComponent as TamQuocView;
         // Notifications are dropped if the view component isn't a TamQuocView.
-        if (s != null)
+        if (view != null)
         {
             switch (notification.notifyId)
             {
                 case MsgConstant.MSG_SHOW_JAR_TAMQUOC:
-                    s.ShowJar((Hashtable)notification.body);
+                    view.ShowJar((Hashtable)notification.body);
                     break;
                 case MsgConstant.MSG_ROTATE_TAMQUOC:
                     List<int> start = new List<int>((int[])notification.body);
-                    s.onStartGame(start);
+                    view.onStartGame(start);
                     break;
                 case MsgConstant.MSG_FINISH_GAME_TAMQUOC:
-                    s.HandFinish((SlotItemsInforModel)notification.body);
+                    view.HandFinish((SlotItemsInforModel)notification.body);
                     break;
                 case MsgConstant.MSG_RESET_GAME_TAMQUOC:
-                    s.ResetGame();
+                    view.ResetGame();
                     break;
                 case MsgConstant.MSG_SHOW_ITEM_INFO_TAMQUOC:
-                    s.ShowPhanThuong((ItemInfoModel)notification.body);
+                    view.ShowPhanThuong((ItemInfoModel)notification.body);
                     break;
                 case MsgConstant.MSG_UPDATEJAR_TAMQUOC:
-                    s.UpdateJar((JarUpdate)notification.body);
+                    view.UpdateJar((JarUpdate)notification.body);
                     break;
                 default:
                     break;

@@ -98,10 +98,10 @@ public class TamQuocView : TayDuKyView
     public void ShowHistory()
     {
         UIManager.Instance.openWindow("ui_history_slot");
-        GameObject fender = GameObject.Find("ui_history_slot");
-        if (fender != null)
+        GameObject historyWindow = GameObject.Find("ui_history_slot");
+        if (historyWindow != null)
         {
-            fender.GetComponent<LSSlotView>().init(GamePlayBase<TamQuocManager>.Instance.results);
+            historyWindow.GetComponent<LSSlotView>().init(GamePlayBase<TamQuocManager>.Instance.results);
         }
     }
 

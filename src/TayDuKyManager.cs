@@ -91,10 +91,10 @@ public class TayDuKyManager : GamePlayBase<TayDuKyManager>, IDisposable, IRoom
                     UIManager.Instance.openWindow("ui_top_slot");
                     // The window is looked up by name after opening; if it is not found, the data
                     // is only kept in BXH.
-                    GameObject h = GameObject.Find("ui_top_slot");
-                    if (h != null)
+                    GameObject topWindow = GameObject.Find("ui_top_slot");
+                    if (topWindow != null)
                     {
-                        h.GetComponent<BXHSlotView>().init(BXH);
+                        topWindow.GetComponent<BXHSlotView>().init(BXH);
                     }
                 }
                 else
@@ -142,7 +142,7 @@ public class TayDuKyManager : GamePlayBase<TayDuKyManager>, IDisposable, IRoom
     public virtual void OnUpdateGame(SFSObject sfsObject)
     {
         UIManager.Instance.openWindow(ui);
-        UpdateGameNuoiGaModel user = SFSDataModelFactory.CreateDataModel<UpdateGameNuoiGaModel>(sfsObject);
+        UpdateGameNuoiGaModel model = SFSDataModelFactory.CreateDataModel<UpdateGameNuoiGaModel>(sfsObject);
     }
 
     /// <summary>

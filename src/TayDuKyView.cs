@@ -387,12 +387,12 @@ public class TayDuKyView : PopupBase
         {
             if (jars != null)
             {
-                string a = lstBtnTienCuoc[currentTienCuoc].money.ToString();
+                string bet = lstBtnTienCuoc[currentTienCuoc].money.ToString();
                 string jar = "0";
                 // A bet with no pool entry shows 0.
-                if (jars.ContainsKey(a))
+                if (jars.ContainsKey(bet))
                 {
-                    jar = jars[a].ToString();
+                    jar = jars[bet].ToString();
                 }
                 txtQuy.text = Utility.Convert.Chip(jar);
             }
@@ -401,11 +401,11 @@ public class TayDuKyView : PopupBase
         {
             if (jarsXu != null)
             {
-                string a = lstBtnTienCuoc[currentTienCuoc].money.ToString();
+                string bet = lstBtnTienCuoc[currentTienCuoc].money.ToString();
                 string jar = "0";
-                if (jarsXu.ContainsKey(a))
+                if (jarsXu.ContainsKey(bet))
                 {
-                    jar = jarsXu[a].ToString();
+                    jar = jarsXu[bet].ToString();
                 }
                 txtQuy.text = Utility.Convert.Chip(jar);
             }
@@ -634,13 +634,13 @@ public class TayDuKyView : PopupBase
         {
             if (jars != null)
             {
-                string a = jarUpdate.extraParams.betting.ToString();
+                string bet = jarUpdate.extraParams.betting.ToString();
 
                 // Only bets already in the table are updated, and pushes for unknown bets are
                 // ignored.
-                if (jars.ContainsKey(a))
+                if (jars.ContainsKey(bet))
                 {
-                    jars[a] = jarUpdate.money;
+                    jars[bet] = jarUpdate.money;
                 }
             }
         }
@@ -648,11 +648,11 @@ public class TayDuKyView : PopupBase
         {
             if (jarsXu != null)
             {
-                string a = jarUpdate.extraParams.betting.ToString();
+                string bet = jarUpdate.extraParams.betting.ToString();
 
-                if (jarsXu.ContainsKey(a))
+                if (jarsXu.ContainsKey(bet))
                 {
-                    jarsXu[a] = jarUpdate.money;
+                    jarsXu[bet] = jarUpdate.money;
                 }
             }
         }
@@ -683,8 +683,8 @@ public class TayDuKyView : PopupBase
         int index = 0;
         for (int i = 0; i < model.itemsInfo.Length; i++)
         {
-            ItemInfo awards = model.itemsInfo[i];
-            for (int j = 0; j < awards.awards.Length; j++)
+            ItemInfo itemInfo = model.itemsInfo[i];
+            for (int j = 0; j < itemInfo.awards.Length; j++)
             {
                 // Old icons are destroyed before rebuilding, counting down so the child indices
                 // stay valid.
@@ -694,26 +694,26 @@ public class TayDuKyView : PopupBase
                     Destroy(item);
                 }
 
-                for (var k = 0; k < awards.awards[j].number; k++)
+                for (var k = 0; k < itemInfo.awards[j].number; k++)
                 {
                     GameObject item;
                     item = Instantiate(itemPrefab, Vector3.zero, Quaternion.identity) as GameObject;
                     Image itemImage = item.GetComponentInChildren<Image>();
 
-                    int randomItemIndex = awards.id - 1;
-                    itemImage.sprite = spr_items[randomItemIndex];
+                    int spriteIndex = itemInfo.id - 1;
+                    itemImage.sprite = spr_items[spriteIndex];
                     item.transform.SetParent(lst_ketqua[index].transform);
                     item.transform.localScale = new Vector3(1, 1, 1);
                     itemImage.SetNativeSize();
                 }
 
-                if (awards.awards[j].awardType == "jar")
+                if (itemInfo.awards[j].awardType == "jar")
                 {
-                    lst_phanthuong[index].text = awards.awards[j].ratio + "% Hũ";
+                    lst_phanthuong[index].text = itemInfo.awards[j].ratio + "% Hũ";
                 }
                 else
                 {
-                    lst_phanthuong[index].text = "x" + awards.awards[j].ratio + " lần";
+                    lst_phanthuong[index].text = "x" + itemInfo.awards[j].ratio + " lần";
                 }
 
                 // One result row per award, across all items, so lst_ketqua and lst_phanthuong
