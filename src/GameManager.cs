@@ -9,7 +9,6 @@ using Sfs2X.Core;
 using Sfs2X.Requests;
 using Newtonsoft.Json;
 using Facebook.Unity;
-using MVC.interfaces;
 using MVC.entrance.gate;
 
 /// <summary>
